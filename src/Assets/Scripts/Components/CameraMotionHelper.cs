@@ -1,0 +1,17 @@
+using GameApp;
+using GameCore;
+using GameData.Enumerators;
+using UnityEngine;
+
+public class CameraMotionHelper: MonoBehaviour {
+    public AnimationCurve curve;
+    // Use this for initialization
+    void Start () {
+        
+    }
+	
+    // Update is called once per frame
+    void Update () {
+		
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+class DentClipDragComponent : DragHandler, IDragComponent
+{
+	private int _topLayer = -9;
+
+	private int _topBaseLayer;
+	private int _bottomBaseLayer;
+
+	private SpriteRenderer _topSprite;
+	private SpriteRenderer _bottomSprite;
+
+	private Transform _holderPoint;
+
+	public override void Init()
+	{
+		_topSprite = transform.Find("Structure/FrontPart1").GetComponent<SpriteRenderer>();
+		_bottomSprite = transform.Find("Structure/FrontPart2").GetComponent<SpriteRenderer>();
+		_topBaseLayer = _topSprite.sortingOrder;
+		_bottomBaseLayer = _bottomSprite.sortingOrder;
+		_holderPoint = transform.Find("HolderPoint");
+	}
+
+	public override void StartDrugAction()
+	{
+		_topSprite.sortingOrder = _topLayer;
+		_bottomSprite.sortingOrder = _topBaseLayer;
+		if (_holderPoint.childCount != 0)
+		{
+			_holderPoint.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = _topLayer - 1;
+		}
+	}
+
+	public override void EndDrugAction()
+	{
+		gameObject.transform.eulerAngles = _startPositionAngle;
+		_topSprite.sortingOrder = _topBaseLayer;
+		_bottomSprite.sortingOrder = _bottomBaseLayer;
+		if (_holderPoint.childCount != 0)
+		{
+			_holderPoint.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = _topBaseLayer - 1;
+		}
+	}
+
+	public override void DrugingAction()
+	{
+
+	}
+}

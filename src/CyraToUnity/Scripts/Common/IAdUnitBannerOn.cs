@@ -1,0 +1,8 @@
+namespace CyraTo.Common
+{
+	public interface IAdUnitBannerOn : IAdUnitOn
+	{
+		int height { get; set; }
+		int GetBannerHeight ();
+	}
+}

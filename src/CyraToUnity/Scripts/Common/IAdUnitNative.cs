@@ -1,0 +1,6 @@
+namespace CyraTo.Common
+{
+	public interface IAdUnitNative : IAdUnit
+	{
+	}
+}
