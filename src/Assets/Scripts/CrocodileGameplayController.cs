@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameCore;
-using GameCore.Emotions;
 using GameCore.Managers;
 using System;
 using System.Collections.Generic;

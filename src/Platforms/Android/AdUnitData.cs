@@ -4,7 +4,7 @@ using CyraTo.Common;
 
 namespace CyraTo.Platforms.Android
 {
-	public class AndroidExtra : AdUnitData
+	public class AndroidAdConfig : AdUnitData
 	{
 		public const string SITE 			= "andoidmarket";
 

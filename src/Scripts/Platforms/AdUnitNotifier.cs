@@ -3,9 +3,9 @@ using System;
 
 namespace CyraTo.Platforms.Android
 {
-    public class AdUnitNotifier : AndroidJavaProxy, CyraTo.Common.IAdUnitNotifier
+    public class AdUnitNotifierProxy : AndroidJavaProxy, CyraTo.Common.IAdUnitNotifier
     {
-        public AdUnitNotifier() : base("com.yovoads.yovoplugin.IAdNotifier") 
+        public AdUnitNotifierProxy() : base("com.yovoads.yovoplugin.IAdNotifier") 
         { }
 
         public event EventHandler<CyraTo.Common.EventParamsAd> AdLoaded;

@@ -6,6 +6,12 @@ using GameData.Enumerators;
 public class C_Audio: UnityEngine.MonoBehaviour 
 {
 	public static C_Audio mc_this;
+	// звуки лечения, значение - индекс клипа в mmp_clip
+	public enum EnumSoundFx
+	{
+		eAnesthesia = 24,
+		eDerma = 34
+	}
 	//
 	public static AudioClip[] mmp_clip = new AudioClip[45];
 	public static Dictionary<GameScene, AudioClip> md_clipMusic = new Dictionary<GameScene, AudioClip>();
@@ -44,6 +50,7 @@ public class C_Audio: UnityEngine.MonoBehaviour
 		au_soundLoopVolume = GameObject.Find("au_soundLoopVolume").GetComponent<AudioSource>();
 		au_soundPeriod = GameObject.Find("au_soundPeriod").GetComponent<AudioSource>();
 		//
+		md_clipMusic.Add (GameScene._0_MAIN_MENU, Resources.Load<AudioClip>("Audio/Music/1_chooseLevel"));
 		md_clipMusic.Add (GameScene._1_CHOOSE_LEVEL, Resources.Load<AudioClip>("Audio/Music/1_chooseLevel"));
         md_clipMusic.Add(GameScene.CROCODILE_SCENE, Resources.Load<AudioClip>("Audio/Music/2_MusicCroco"));
         md_clipMusic.Add(GameScene.LION_SCENE, Resources.Load<AudioClip>("Audio/Music/3_MusicLion"));
@@ -158,6 +165,19 @@ public class C_Audio: UnityEngine.MonoBehaviour
 	public static void f_PlayOneShot(int _index)
 	{
 		au_sound.PlayOneShot (mmp_clip[_index]);
+	}
+	//
+	public static void f_PlayOneShot(EnumSoundFx _sound)
+	{
+		f_PlayOneShot((int)_sound);
+	}
+	public static void f_PlayOneShot(AudioManager.SamplesName _sample)
+	{
+		f_PlayOneShot((int)_sample);
+	}
+	public static void f_PlayOneShot(Sounds _sound)
+	{
+		f_PlayOneShot((int)_sound);
 	}
 	//
 	public static void f_PlayOneShot(int _index, float _wating)

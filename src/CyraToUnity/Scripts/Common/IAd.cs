@@ -3,9 +3,9 @@ namespace CyraTo.Common
 	public enum AdUnitNetwork
 	{
 		None = -1,
-		Admob = 0,
-		Facebook = 1,
-		Unity = 2,
-		Chartboost = 3,
+		admob = 0,
+		facebook = 1,
+		unity = 2,
+		chartboost = 3,
 	};
 }

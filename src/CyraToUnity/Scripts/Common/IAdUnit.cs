@@ -4,9 +4,9 @@ namespace CyraTo.Common
 {
 	public enum AdUnitType
 	{
-		Banner,
+		banner,
 		Interstitial,
-		Reward,
+		reward,
 		Native,
 	};
 

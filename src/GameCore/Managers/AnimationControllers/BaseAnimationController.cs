@@ -24,7 +24,7 @@ namespace GameCore.Managers
             _random = new System.Random();
         }
 
-        public void AddAnimators(Animator[] anim)
+        public void AddAnimators(params Animator[] anim)
         {
             if (animators == null)
             {

@@ -20,6 +20,7 @@ namespace GameCore.Managers
 
 		public void Init()
 		{
+			AddScene(GameScene._0_MAIN_MENU, new MainMenuState());
 			AddScene(GameScene._1_CHOOSE_LEVEL, new ChooseGameState());
 			AddScene(GameScene.CROCODILE_SCENE, new CrocodileGameState());
 			AddScene(GameScene.HIPPO_SCENE, new GippoGameState());

@@ -1,11 +1,9 @@
-using Animal;
 using GameCore.Managers;
 using GameCore.Model;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Tools;
-using static GameData.Enumerators;
+using GameData.Enumerators;
 
 namespace GameUI
 {

@@ -4,7 +4,7 @@ using GameUI;
 
 namespace GameCore.Managers
 {
-    public class GorillaGameplayManager : BaseGameplayManager
+    public class GorillaGameplayManager : BaseGameplayManager, IManager, IGameplayManager
     {
         private int _cleanTeethCounter = 0;
         private int _rubbishCleand = 0;

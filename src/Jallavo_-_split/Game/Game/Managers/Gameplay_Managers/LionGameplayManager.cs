@@ -4,7 +4,7 @@ using GameUI;
 
 namespace GameCore.Managers
 {
-    public class LionGameplayManager : BaseGameplayManager
+    public class LionGameplayManager : BaseGameplayManager, IManager, IGameplayManager
     {
         private int _cleanTeethCounter = 0;
         private int _rabbishCleaned = 0;

@@ -1,11 +1,7 @@
-using Animal;
 using GameApp;
 using GameCore.Managers;
 using UnityEngine;
 using System.Collections.Generic;
-using Tools;
-using UI;
-using EquipmentComponent;
 
 namespace GameUI
 {

@@ -1,0 +1,6 @@
+/// <summary>
+/// Метка компонентов перемещения инструментов (наследников DragHandler)
+/// </summary>
+public interface IDragComponent
+{
+}

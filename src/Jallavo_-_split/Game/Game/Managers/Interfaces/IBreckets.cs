@@ -1,0 +1,7 @@
+namespace GameCore.Managers
+{
+    public interface IBreckets
+    {
+        void SetBrecket(int num, bool side);
+    }
+}

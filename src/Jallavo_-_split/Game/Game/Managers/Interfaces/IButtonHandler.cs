@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GameCore.Managers
+{
+    public interface IButtonHandler
+    {
+        void ExecuteButton(GameObject button, object data);
+    }
+}

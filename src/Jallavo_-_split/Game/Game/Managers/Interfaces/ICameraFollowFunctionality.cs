@@ -1,0 +1,11 @@
+namespace GameCore.Managers
+{
+    public interface ICameraFollowFunctionality
+    {
+        bool IsFollowing();
+
+        bool IsScrollingNow();
+
+        void SwitchFollowPossibility();
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameCore.Managers
+{
+    public interface IGippoFunctionality
+    {
+        void ActivatePus();
+    }
+}

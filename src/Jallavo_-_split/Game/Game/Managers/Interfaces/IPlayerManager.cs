@@ -1,0 +1,11 @@
+using GameData.Enumerators;
+
+namespace GameCore.Managers
+{
+    public interface IPlayerManager
+    {
+        void ChooseAnimal(AnimalTypes type);
+
+        void HealAnimal();
+    }
+}

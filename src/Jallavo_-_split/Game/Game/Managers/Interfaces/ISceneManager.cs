@@ -1,0 +1,11 @@
+using GameData.Enumerators;
+
+namespace GameCore.Managers
+{
+    public interface ISceneManager
+    {
+        void StartLoadingNewScene(GameScene scene);
+
+        GameScene GetCurrentScene();
+    }
+}

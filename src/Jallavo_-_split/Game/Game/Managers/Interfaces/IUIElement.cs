@@ -1,0 +1,13 @@
+namespace GameCore.Managers
+{
+    public interface IUIElement
+    {
+        void Init();
+
+        void Show();
+
+        void Hide();
+
+        void Update();
+    }
+}
