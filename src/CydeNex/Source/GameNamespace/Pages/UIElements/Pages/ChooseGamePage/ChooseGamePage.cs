@@ -51,6 +51,7 @@ namespace GameUI
             var canvas = GameObject.Find("Canvas");
             _selfPage = canvas.transform.Find("ChooseLevelMenu").gameObject;
             _gameButtons = new List<GameButton>();
+            _gameButtons.Add(new GameButton(_selfPage.transform.Find("BackButton").gameObject, x => OnBackButtonClickEventHandler(x)));
             _timer = Game.Instance.GetManager<ITimerManager>();
             _scene = Game.Instance.GetManager<ISceneManager>();
             var room = GameObject.Find("Game/BackgroundHolder/Room").transform;
