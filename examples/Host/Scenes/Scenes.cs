@@ -13,7 +13,11 @@ namespace Host
         private static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>
         {
             { "_0_MAIN_MENU", MainMenuScene.Build },
-            { "_1_CHOOSE_LEVEL", ChooseLevelScene.Build }
+            { "_1_CHOOSE_LEVEL", ChooseLevelScene.Build },
+            { "CROCODILE_SCENE", CrocodileScene.Build },
+            { "HIPPO_SCENE", HippoScene.Build },
+            { "LION_SCENE", LionScene.Build },
+            { "GORILLA_SCENE", GorillaScene.Build }
         };
 
         public static void Build(string scene)

@@ -1,0 +1,10 @@
+namespace Host
+{
+    /// <summary>Crocodile's treatment scene.</summary>
+    public static class CrocodileScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

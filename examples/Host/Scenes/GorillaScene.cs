@@ -1,0 +1,10 @@
+namespace Host
+{
+    /// <summary>Gorilla's treatment scene.</summary>
+    public static class GorillaScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

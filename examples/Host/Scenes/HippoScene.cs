@@ -1,0 +1,10 @@
+namespace Host
+{
+    /// <summary>Hippo's treatment scene.</summary>
+    public static class HippoScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}
