@@ -24,6 +24,7 @@ namespace Host
         {
             if (_builders.TryGetValue(scene, out Action build))
             {
+                SceneKit.BeginScene();
                 build();
             }
         }
