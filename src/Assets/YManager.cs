@@ -88,11 +88,11 @@ public class YManager : MonoBehaviour {
 		// Запретить переход в спящий режим (-1 бесконечно, 0 минимальный)
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
+		// Инициализация идентификатора блоков конкретной платформы
+		m_adUnitData = YSDK.GetAdUnitPlatform(gameObject);
+
 		// Инициализация YSDK
 		if(YSDK.Init(m_dradetecAdsAccountId, false)) {
-			// Инициализация идентификатора блоков конкретной платформы
-			m_adUnitData = YSDK.GetAdUnitPlatform(gameObject);
-
 		// Добавление зарегистрированных алиансов
 			if(m_isAdmob) {
 				YSDK.AddNetwork(AdUnitNetwork.admob, null,

@@ -11,6 +11,7 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
     public ScrollRect Scroll;
     ItemDrag _objDrag;
     PointerEventData _eventData;
+    float _upTime;
     private void Start()
     {
         Itemes = new Dictionary<string, ItemDrag>();
@@ -30,7 +31,7 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
             _objDrag.OnDrag(_eventData);
             Scroll.enabled = false;
         }
-        if (Input.GetKeyUp(KeyCode.Mouse0))
+        if (Input.GetKeyUp(KeyCode.Mouse0) && Time.time > _upTime)
         {
             _objDrag.OnEndDrag(_eventData);
             _objDrag = null;
@@ -46,6 +47,7 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
         if (eventData.delta.y < -1)
         {
             _eventData = eventData;
+            _upTime = Time.time;
             Itemes[eventData.pointerEnter.name].enabled = true;
             _objDrag = Itemes[eventData.pointerEnter.name];
             _objDrag.OnBeginDrag(eventData);
