@@ -76,8 +76,12 @@ namespace Host
                     }
                     break;
                 case "release":
-                    done = true;
-                    Release();
+                    done = words.Length == 1 || words.Length == 3;
+                    if (words.Length == 3) ReleaseAt(Number(words[1]), Number(words[2]));
+                    else Release();
+                    break;
+                case "bench":
+                    done = Bench.Run(string.Join(" ", words.Skip(1)));
                     break;
                 case "drag":
                     done = words.Length == 4 && Report(Drag(words[1], words[2], Number(words[3])), words[1] + " or " + words[2]);
@@ -153,6 +157,14 @@ namespace Host
         {
             _pressed = false;
             Frame();
+        }
+
+        /// <summary>Moves the pointer to a point in world units and releases there, in one frame.</summary>
+        public void ReleaseAt(float x, float y)
+        {
+            Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
+            _mouse = new Vector3(screen.x, screen.y, 0f);
+            Release();
         }
 
         /// <summary>Press on the path, move the pointer to the target, hold it there, release.</summary>

@@ -33,7 +33,7 @@ namespace Host
         {
             var manager = new GameObject("_YManager");
             Resources.Register("_YManager", manager);
-            manager.Add<YManager>();
+            manager.Add<YManager>().Set("m_isRewardCallback", true).Set("m_interstitialPeriodShow", 30); // unread: YSDK.Init answers false
             manager.Add<CyraTo.Platforms.Android.AndroidExtra>();
         }
     }
