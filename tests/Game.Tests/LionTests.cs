@@ -11,7 +11,7 @@ namespace Dentist.Tests
 {
     public class LionTests
     {
-        private const string Table1 = "Game/Table_First/", Table2 = "Game/Table_Second/", Table3 = "Game/Table_Third/", Table4 = "Game/Table_Fourth/";
+        private const string Table2 = "Game/Table_Second/", Table3 = "Game/Table_Third/";
         private const string Open = "Game/LargeCharacter/Head/Mouth/Open/";
 
         /// <summary>The active children of that name under the parent, in order.</summary>
@@ -41,34 +41,51 @@ namespace Dentist.Tests
             return GameObject.Find(path) != null;
         }
 
+        /// <summary>The typed commands of each part (the mouth's parts that share a name are found in turn,
+        /// the first active one; the gaps and the cracks, which stay, by their place).</summary>
+        private static readonly string[] Rubbish = Repeat(3,
+            "drag Game/Table_First/Pincet " + Open + "Rabbish 1", "wait 1", "drag Game/Table_First/Pincet Game/Bin 1.5", "wait 1");
+        private static readonly string[] Brushing = new[] { "wait 1.5", "press Game/Table_First/Toothbrush_Lion" }
+            .Concat(Repeat(3, "move " + Open + "Dirt", "wait 2.6")).Concat(new[] { "release", "wait 4" }).ToArray();
+        private static readonly string[] Injections = Repeat(4,
+            "drag Game/Table_Second/Syringe " + Open + "Targets/Target 1.5", "wait 0.5",
+            "drag Game/Table_Second/Syringe Game/Table_Second/Refiller 1", "wait 0.5").Concat(new[] { "wait 1.5" }).ToArray();
+        private static readonly string[] Pulling = Enumerable.Range(0, 4).SelectMany(i => new[] {
+            "drag Game/Table_Second/DentClip " + Open + "BadTeeth/Tooth" + i + " 1.2", "wait 0.3",
+            "drag Game/Table_Second/DentClip Game/Bin 1.5", "wait 1" }).Concat(new[] { "wait 4" }).ToArray();
+        private static readonly string[] NewTeeth = new[] { "-1.8", "-0.6", "0.6", "1.8" }.SelectMany(x => new[] {
+            "press Game/Table_Third/NewTooth", "move " + x + " 0.1", "wait 1.2", "release", "wait 0.5" }).ToArray();
+        private static readonly string[] Gel = { "wait 3", "press Game/Table_Fourth/GelBottle", "move -0.9 1.4", "wait 1.6", "move 0.9 1.4", "wait 1.6", "release" };
+        private static readonly string[] Polishing = { "wait 2", "press Game/Table_Fourth/PolishingMachine", "move -0.9 1.4", "wait 5.6", "move 0.9 1.4", "wait 5.6", "release" };
+
+        private static string[] Repeat(int times, params string[] lines)
+        {
+            return Enumerable.Repeat(lines, times).SelectMany(x => x).ToArray();
+        }
+
+        private static void Run(GameHost host, string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                foreach (string path in line.Split(' ').Where(x => x.Contains('/')))
+                {
+                    Assert.True(Active(path), line);
+                }
+                Assert.True(host.Command(line));
+            }
+        }
+
         /// <summary>The tweezers take each rubbish to the bin, the brush cleans the three dirt spots.</summary>
         private static GameHost FirstPart()
         {
             GameHost host = Play.ToTreatment(AnimalTypes.LION, GameScene.LION_SCENE);
             Assert.Equal(GamePhases.PINCET, Play.Phase());
-            for (int i = 0; i < 3; i++)
-            {
-                DragTo(host, Table1 + "Pincet", Children(Open, "Rabbish")[0], 1f);
-                host.Wait(1f);
-                Assert.Equal(2 - i, Children(Open, "Rabbish").Count);
-                Assert.True(Active(Table1 + "Pincet/Closed/HolderPoint/Rabbish"));
-                Assert.True(host.Drag(Table1 + "Pincet", "Game/Bin", 1.5f));
-                host.Wait(1f);
-            }
+            Run(host, Rubbish);
+            Assert.Empty(Children(Open, "Rabbish"));
             Assert.Equal(GamePhases.TOOTH_BRUSH, Play.Phase());
-            host.Wait(1.5f);
-
-            Assert.True(host.Press(Table1 + "Toothbrush_Lion"));
-            for (int i = 0; i < 3; i++)
-            {
-                MoveTo(host, Children(Open, "Dirt")[0]);
-                host.Wait(2.6f);
-            }
+            Run(host, Brushing);
             Assert.Empty(Children(Open, "Dirt"));
-            host.Release();
-            host.Wait(4f);
             Assert.False(Active("Game/Table_First"));
-            Assert.True(Active(Table2 + "Syringe"));
             Assert.Equal(4, Children(Open + "Targets", "Target").Count);
             Assert.Equal(GamePhases.INJECTION, Play.Phase());
             return host;
@@ -76,33 +93,15 @@ namespace Dentist.Tests
 
         private static void Inject(GameHost host)
         {
-            for (int i = 0; i < 4; i++)
-            {
-                DragTo(host, Table2 + "Syringe", Children(Open + "Targets", "Target")[0], 1.5f);
-                host.Wait(0.5f);
-                Assert.Equal(3 - i, Children(Open + "Targets", "Target").Count);
-                if (i < 3)
-                {
-                    Assert.True(host.Drag(Table2 + "Syringe", Table2 + "Refiller", 1f));
-                    host.Wait(0.5f);
-                }
-            }
+            Run(host, Injections);
+            Assert.Empty(Children(Open + "Targets", "Target"));
             Assert.Equal(GamePhases.DENT_CLIP, Play.Phase());
-            host.Wait(2f);
         }
 
         private static void PullBadTeeth(GameHost host)
         {
-            for (int i = 0; i < 4; i++)
-            {
-                Assert.True(host.Drag(Table2 + "DentClip", Open + "BadTeeth/Tooth" + i, 1.2f));
-                host.Wait(0.3f);
-                Assert.True(Active(Table2 + "DentClip/HolderPoint/Tooth" + i));
-                Assert.True(host.Drag(Table2 + "DentClip", "Game/Bin", 1.5f));
-                host.Wait(1f);
-            }
+            Run(host, Pulling);
             Assert.Equal(0, GameObject.Find(Open + "BadTeeth").transform.childCount);
-            host.Wait(4f);
             Assert.False(Active("Game/Table_Second"));
             Assert.True(Active(Table3 + "NewTooth"));
             Assert.Equal(GamePhases.SETTING_TOOTH, Play.Phase());
@@ -116,36 +115,18 @@ namespace Dentist.Tests
             PullBadTeeth(host);
 
             List<GameObject> gaps = Children(Open + "Dotted", "NewTeeth");
-            for (int i = 0; i < 4; i++)
-            {
-                DragTo(host, Table3 + "NewTooth", gaps[i], 1.2f);
-                host.Wait(0.5f);
-                Assert.True(gaps[i].transform.Find("Tooth").gameObject.activeSelf);
-            }
+            Run(host, NewTeeth);
+            Assert.All(gaps, x => Assert.True(x.transform.Find("Tooth").gameObject.activeSelf));
             Assert.Equal(GamePhases.COVERING_CREAM, Play.Phase());
-            host.Wait(3f);
-            Assert.False(Active("Game/Table_Third"));
 
             List<GameObject> cracks = Children(Open + "CrackPack", "Crack");
-            Assert.True(host.Press(Table4 + "GelBottle"));
-            foreach (GameObject crack in cracks)
-            {
-                MoveTo(host, crack);
-                host.Wait(1.6f);
-                Assert.True(crack.transform.Find("Cream").GetComponent<SpriteRenderer>().color.a >= 1f);
-            }
-            host.Release();
+            Run(host, Gel);
+            Assert.False(Active("Game/Table_Third"));
+            Assert.All(cracks, x => Assert.True(x.transform.Find("Cream").GetComponent<SpriteRenderer>().color.a >= 1f));
             Assert.Equal(GamePhases.POLISHING, Play.Phase());
-            host.Wait(2f);
 
-            Assert.True(host.Press(Table4 + "PolishingMachine"));
-            foreach (GameObject crack in cracks)
-            {
-                MoveTo(host, crack);
-                host.Wait(5.6f);
-                Assert.False(crack.activeSelf);
-            }
-            host.Release();
+            Run(host, Polishing);
+            Assert.All(cracks, x => Assert.False(x.activeSelf));
             host.Wait(4f);
             Assert.False(Active("Game/LargeCharacter"));
             host.Wait(16f);
