@@ -79,6 +79,7 @@ namespace GameUI
 
         public void PlayerProgressUpdated(bool value)
         {
+            _gamePlay.PlaySeccessAnimation(value);
         }
 
         public void PhaseEnded(int phaseNum)
