@@ -53,7 +53,6 @@ namespace Dentist.Tests
 
             Use(host, "Game/WaterAndAirTool/AirToolDragger", Mouth + "AirPoint", 1f);
             Assert.Equal(GamePhases.BORMACHINE, Play.Phase());
-            Assert.NotNull(GameObject.Find("Game/Victory"));
             Assert.NotNull(GameObject.Find(Mouth + "AirPoint/AirTool"));
             host.Wait(3f);
             Assert.Equal("Bormachine", Icon());

@@ -79,7 +79,6 @@ namespace GameUI
 
         public void PlayerProgressUpdated(bool value)
         {
-            _gamePlay.PlaySeccessAnimation(value);
         }
 
         public void PhaseEnded(int phaseNum)
