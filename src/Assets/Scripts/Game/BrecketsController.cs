@@ -186,7 +186,7 @@ namespace GameCore
             if((teeth.localEulerAngles.z >= 0 && teeth.localEulerAngles.z <= 3f)
                 || (teeth.localEulerAngles.z >= 357 && teeth.localEulerAngles.z <= 360))
             {
-                _timer.StopTimer(RotateTeeth);
+                return;
             }
 
             // ротация в левую сторону относительно координат, но на самом деле против часовой стрелки
