@@ -174,10 +174,6 @@ namespace GameCore
         {
             Transform line = obj[0] as Transform;
             line.localScale = Vector3.MoveTowards(line.localScale, _lineScaling, Time.deltaTime * _speed);
-            if (line.localScale.x >= 1.4f)
-            {
-                _timer.StopTimer(GrowProcess);
-            }
         }
 
         public void RotateTeeth(object[] obj)
