@@ -6,8 +6,8 @@ namespace Host
     /// <summary>
     /// Gorilla's treatment scene: tweezers and toothbrush (first table), ultraviolet and stone tools (second
     /// table), twelve brackets (third table). In the mouth (world): rubbish at y 1.6, whitening spots at 1.1,
-    /// stones at 0.6, dirt at 0.1, each at x -1.5, 0, 1.5; the teeth and their bracket holders Up0..Up5 at
-    /// (-2.5 + i, 1.2) and Down0..Down5 at (-2.5 + i, 0) (Teeth/Up/Holder{i}, Teeth/Down/Holder{i}).
+    /// stones at 0.6, dirt at 0.1, each at x -1.5, 0, 1.5; the teeth and their bracket holders
+    /// Open/Teeth/Up/Tooth{i}, Holder{i} at (-2.5 + i, 1.2) and Open/Teeth/Down/Tooth{i}, Holder{i} at (-2.5 + i, 0).
     /// </summary>
     public static class GorillaScene
     {
