@@ -174,10 +174,6 @@ namespace GameCore
         {
             Transform line = obj[0] as Transform;
             line.localScale = Vector3.MoveTowards(line.localScale, _lineScaling, Time.deltaTime * _speed);
-            if (line.localScale.x >= 1.4f)
-            {
-                _timer.StopTimer(GrowProcess);
-            }
         }
 
         public void RotateTeeth(object[] obj)
@@ -186,7 +182,7 @@ namespace GameCore
             if((teeth.localEulerAngles.z >= 0 && teeth.localEulerAngles.z <= 3f)
                 || (teeth.localEulerAngles.z >= 357 && teeth.localEulerAngles.z <= 360))
             {
-                _timer.StopTimer(RotateTeeth);
+                return;
             }
 
             // ротация в левую сторону относительно координат, но на самом деле против часовой стрелки
