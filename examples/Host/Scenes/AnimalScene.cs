@@ -107,5 +107,13 @@ namespace Host
             tool.Add<TDrag>();
             return tool;
         }
+
+        /// <summary>A tool's working point at its centre: a small collider and the component that touches the targets.</summary>
+        public static T Point<T>(string name, GameObject tool, float size = 0.2f) where T : Component
+        {
+            GameObject point = Obj(name, tool);
+            point.Box(size, size);
+            return point.Add<T>();
+        }
     }
 }

@@ -35,28 +35,28 @@ namespace Host
 
             GameObject first = Obj("Table_First", game, 0f, -9f);
             first.Art(-20);
-            Working<BrushComponent>(AnimalScene.Tool<DragHandler>("Toothbrush", first, -4f), "ToothbrashPointer");
-            GameObject pincet = Tool("Pincet", first, -1.5f, "PincetDragComponent");
+            AnimalScene.Point<BrushComponent>("ToothbrashPointer", AnimalScene.Tool<DragHandler>("Toothbrush", first, -4f), 0.3f);
+            GameObject pincet = AnimalScene.Tool<PincetDragComponent>("Pincet", first, -1.5f);
             pincet.Add<PincetComponent>();
             Obj("Open", pincet).Art(-12);
             Obj("Closed/HolderPoint", pincet);
             pincet.transform.Find("Closed").gameObject.Art(-12);
             GameObject zond = AnimalScene.Tool<DragHandler>("Zond", first, 1.5f);
-            Working<ZondComponent>(zond, "ZondPointer");
+            AnimalScene.Point<ZondComponent>("ZondPointer", zond, 0.3f);
             Obj("ZondEffect", zond).Art(-11);
 
             GameObject second = Obj("Table_Second", game, 0f, -9f);
             second.Art(-20);
-            Working<BorMachineComponent>(Tool("Bormachine", second, -4.5f, "BormachineDragComponent"), "BorRotation")
+            AnimalScene.Point<BorMachineComponent>("BorRotation", AnimalScene.Tool<BormachineDragComponent>("Bormachine", second, -4.5f), 0.3f).gameObject
                 .Art(-13);
-            GameObject plomba = Tool("PlombaTool", second, -2f, "PlombaToolDragComponent");
+            GameObject plomba = AnimalScene.Tool<PlombaToolDragComponent>("PlombaTool", second, -2f);
             GameObject spoon = Obj("Spoon", plomba);
             spoon.Art(-12);
             spoon.Add<Animator>();
-            Working<PlombaToolComponent>(spoon, "Gel").Art(-11);
+            AnimalScene.Point<PlombaToolComponent>("Gel", spoon, 0.3f).gameObject.Art(-11);
             AnimalScene.Target("PlombaBottle", second, 0.5f, 0f);
             GameObject laser = AnimalScene.Tool<LaserToolDragger>("LaserTool", second, 3f);
-            Working<LaserComponent>(laser, "LaserPoint");
+            AnimalScene.Point<LaserComponent>("LaserPoint", laser, 0.3f);
             Obj("LaserBeen", laser).Art(-11);
 
             // the water and air tool hangs on the right: the air tool's dragger goes no higher than its
@@ -74,28 +74,8 @@ namespace Host
             water.Box(0.8f, 0.8f);
             water.Add<WaterDrag>();
             water.Add<DragHandler>();
-            Working<WaterToolComponent>(water, "Nozzle");
+            AnimalScene.Point<WaterToolComponent>("Nozzle", water, 0.3f);
             Obj("WaterEffect", water.transform.Find("Nozzle").gameObject).Art(-13);
-        }
-
-        /// <summary>A tool whose drag component the game declares internal (so the scene adds it by name).</summary>
-        private static GameObject Tool(string name, GameObject table, float x, string dragComponent)
-        {
-            GameObject tool = Obj(name, table, x, 0f);
-            tool.Art(-12);
-            tool.Box(0.8f, 0.8f);
-            System.Type type = typeof(DragHandler).Assembly.GetType(dragComponent, true);
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(tool, null);
-            return tool;
-        }
-
-        /// <summary>The tool's working point at its centre: a small collider and the component that touches targets.</summary>
-        private static GameObject Working<T>(GameObject tool, string name) where T : Component
-        {
-            GameObject point = Obj(name, tool);
-            point.Box(0.3f, 0.3f);
-            point.Add<T>();
-            return point;
         }
     }
 }

@@ -35,22 +35,22 @@ namespace Host
             // первый стол: пинцет и щётка
             GameObject first = Obj("Table_First", game, 0f, -9f);
             first.Art(-20);
-            GameObject pincet = Tool("Pincet", first, -2f, "PincetDragComponent");
+            GameObject pincet = AnimalScene.Tool<PincetDragComponent>("Pincet", first, -2f);
             pincet.Add<PincetComponent>();
             Obj("Open", pincet).Art(-11);
             Obj("Closed", pincet).Art(-11);
             Obj("Closed/HolderPoint", pincet);
             GameObject brush = AnimalScene.Tool<DragHandler>("Toothbrush_Gorilla", first, 2f);
-            Point<BrushComponent>("ToothbrashPointer", brush);
+            AnimalScene.Point<BrushComponent>("ToothbrashPointer", brush);
 
             // второй стол: ультрафиолет и камни
             GameObject second = Obj("Table_Second", game, 0f, -9f);
             second.Art(-20);
-            GameObject ultraviolet = Tool("Ultraviolettool", second, -2f, "UltravioletDragComponent");
-            Point<UltravioletComponent>("UltravioletPoint", ultraviolet);
+            GameObject ultraviolet = AnimalScene.Tool<UltravioletDragComponent>("Ultraviolettool", second, -2f);
+            AnimalScene.Point<UltravioletComponent>("UltravioletPoint", ultraviolet);
             Obj("UltravioletBeen", ultraviolet).Art(-11);
             GameObject stone = AnimalScene.Tool<DragHandler>("StoneTool", second, 2f);
-            Point<StoneCleanerComponent>("StonePointer", stone);
+            AnimalScene.Point<StoneCleanerComponent>("StonePointer", stone);
             Obj("StoneEffect", stone).Art(-11);
 
             // третий стол: двенадцать брекетов (одно имя на всех, как их ищет DragHandler)
@@ -98,25 +98,6 @@ namespace Host
                 line.transform.localScale = new Vector3(0f, 1f, 1f);
                 jaw.transform.Find("Arch" + i).localPosition = new Vector3(-2f + i, y, 0f);
             }
-        }
-
-        /// <summary>A tool whose drag component is internal to the game's assembly (added by its name).</summary>
-        private static GameObject Tool(string name, GameObject table, float x, string drag)
-        {
-            GameObject tool = Obj(name, table, x, 0f);
-            tool.Art(-12);
-            tool.Box(0.8f, 0.8f);
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(typeof(DragHandler).Assembly.GetType(drag))
-                .Invoke(tool, null);
-            return tool;
-        }
-
-        /// <summary>A tool's working point at its centre, with the component that touches the targets.</summary>
-        private static void Point<T>(string name, GameObject tool) where T : Component
-        {
-            GameObject point = Obj(name, tool);
-            point.Box(0.2f, 0.2f);
-            point.Add<T>();
         }
     }
 }

@@ -29,13 +29,13 @@ namespace Host
             GameObject first = Obj("Table_First", game, 0f, -9f);
             first.Art(-20);
             GameObject brush = AnimalScene.Tool<DragHandler>("Toothbrush_Gippo", first, -4f);
-            Pointer<BrushComponent>("ToothbrashPointer", brush);
-            GameObject ultraviolet = Tool("UltravioletDragComponent", "Ultraviolettool", first, 0f);
+            AnimalScene.Point<BrushComponent>("ToothbrashPointer", brush);
+            GameObject ultraviolet = AnimalScene.Tool<UltravioletDragComponent>("Ultraviolettool", first, 0f);
             Obj("UltravioletBeen", ultraviolet).Art(-11);
-            Pointer<UltravioletComponent>("UltravioletPoint", ultraviolet);
+            AnimalScene.Point<UltravioletComponent>("UltravioletPoint", ultraviolet);
             GameObject stones = AnimalScene.Tool<DragHandler>("StoneTool", first, 4f);
             Obj("StoneEffect", stones).Art(-11);
-            Pointer<StoneCleanerComponent>("StonePointer", stones);
+            AnimalScene.Point<StoneCleanerComponent>("StonePointer", stones);
 
             // The x-ray, its screen and what it shows.
             GameObject xray = Obj("Xray", game, 0f, 9f);
@@ -72,12 +72,12 @@ namespace Host
 
             GameObject second = Obj("Table_Second", game, 0f, -9f);
             second.Art(-20);
-            GameObject syringe = Tool("SyringeDragComponent", "Syringe", second, -3f);
+            GameObject syringe = AnimalScene.Tool<SyringeDragComponent>("Syringe", second, -3f);
             Obj("Medicine", syringe).Art(-13);
             Obj("Stylus", syringe, 0f, -2.5f).Art(-13);
-            Pointer<SyringeComponent>("SyringePointer", syringe);
+            AnimalScene.Point<SyringeComponent>("SyringePointer", syringe);
             GameObject knife = AnimalScene.Tool<DragHandler>("Knife", second, 3f);
-            Pointer<KnifeComponent>("KnifePointer", knife).Set("cutBox", cutBox);
+            AnimalScene.Point<KnifeComponent>("KnifePointer", knife).Set("cutBox", cutBox);
             GameObject refiller = Obj("Refiller", second, -6f, 0f);
             refiller.Art(-12);
             refiller.Box(1f, 1f);
@@ -85,9 +85,9 @@ namespace Host
 
             GameObject third = Obj("Table_Third", game, 0f, -9f);
             third.Art(-20);
-            GameObject spray = Tool("SprayDragComponent", "Spray", third, 3f);
+            GameObject spray = AnimalScene.Tool<SprayDragComponent>("Spray", third, 3f);
             Obj("SprayEffect", spray).Art(-11);
-            Pointer<SprayComponent>("SprayPointer", spray);
+            AnimalScene.Point<SprayComponent>("SprayPointer", spray);
             GameObject basket = Obj("TamponBasket", third, -3f, 0f);
             for (int i = 0; i < 3; i++)
             {
@@ -100,25 +100,6 @@ namespace Host
                 tampon.Add<DragHandler>();
                 Obj("Used", tampon).Art(-12).enabled = false;
             }
-        }
-
-        /// <summary>A tool whose drag component the game declares internal (as AnimalScene.Tool does).</summary>
-        private static GameObject Tool(string drag, string name, GameObject table, float x)
-        {
-            GameObject tool = Obj(name, table, x, 0f);
-            tool.Art(-12);
-            tool.Box(0.8f, 0.8f);
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(typeof(DragHandler).Assembly.GetType(drag))
-                .Invoke(tool, null);
-            return tool;
-        }
-
-        /// <summary>A tool's working point at its centre: a small collider and the tool's component.</summary>
-        private static T Pointer<T>(string name, GameObject tool) where T : Component
-        {
-            GameObject point = Obj(name, tool);
-            point.Box(0.2f, 0.2f);
-            return point.Add<T>();
         }
     }
 }

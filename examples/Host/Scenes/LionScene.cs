@@ -64,7 +64,7 @@ namespace Host
 
             GameObject first = Obj("Table_First", game, 0f, -9f);
             first.Art(-14);
-            GameObject pincet = Tool("Pincet", "PincetDragComponent", first, -3f);
+            GameObject pincet = AnimalScene.Tool<PincetDragComponent>("Pincet", first, -3f);
             Obj("Open", pincet).Art(-11);
             Obj("Closed", pincet).Art(-11);
             Obj("Closed/HolderPoint", pincet);
@@ -74,7 +74,7 @@ namespace Host
 
             GameObject second = Obj("Table_Second", game, 0f, -9f);
             second.Art(-14);
-            GameObject syringe = Tool("Syringe", "SyringeDragComponent", second, -4f);
+            GameObject syringe = AnimalScene.Tool<SyringeDragComponent>("Syringe", second, -4f);
             syringe.Add<Animator>();
             Obj("Medicine", syringe).Art(-14);
             Obj("Stylus", syringe, 0f, -2.5f).Art(-13);
@@ -83,7 +83,7 @@ namespace Host
             refiller.Art(-12);
             refiller.Box(0.8f, 0.8f);
             refiller.Add<RefillerComponent>();
-            GameObject clip = Tool("DentClip", "DentClipDragComponent", second, 2.5f);
+            GameObject clip = AnimalScene.Tool<DentClipDragComponent>("DentClip", second, 2.5f);
             Obj("Structure/FrontPart1", clip).Art(-11);
             Obj("Structure/FrontPart2", clip).Art(-12);
             Obj("HolderPoint", clip);
@@ -108,18 +108,6 @@ namespace Host
             rotator.Add<Animator>();
             rotator.Add<PolishingToolComponent>();
             Obj("BubblePoint", polisher).Art(-11);
-        }
-
-        /// <summary>AnimalScene.Tool for the drag scripts that are internal to the game's assembly: the scene
-        /// file names the script, so it is added by its name.</summary>
-        private static GameObject Tool(string name, string script, GameObject table, float x)
-        {
-            GameObject tool = Obj(name, table, x, 0f);
-            tool.Art(-12);
-            tool.Box(0.8f, 0.8f);
-            System.Type type = typeof(DragHandler).Assembly.GetType(script);
-            typeof(GameObject).GetMethod("AddComponent", System.Type.EmptyTypes).MakeGenericMethod(type).Invoke(tool, null);
-            return tool;
         }
     }
 }
