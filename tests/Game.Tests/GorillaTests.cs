@@ -150,7 +150,7 @@ namespace Dentist.Tests
             host.Wait(1f);
             Assert.Equal("Table_Third", brecket.parent.name);
             Assert.Equal(start, brecket.localPosition);
-            Assert.Equal(0, GameObject.Find(Mouth + "Open/Teeth").GetComponentsInChildren<BrecketComponent>().Length);
+            Assert.Empty(GameObject.Find(Mouth + "Open/Teeth").GetComponentsInChildren<BrecketComponent>());
 
             Brecket(host, 2, true);
             Assert.Equal("Holder2", brecket.parent.name);

@@ -52,18 +52,20 @@ namespace Dentist.Tests
             GameHost host = Play.ToChooseLevel();
             int shown = System.Array.FindIndex(Animals, x => GameObject.Find(Button(x)) != null);
             GameScene[] scenes = { GameScene.CROCODILE_SCENE, GameScene.LION_SCENE, GameScene.HIPPO_SCENE, GameScene.GORILLA_SCENE };
+            string[] music = { "2_MusicCroco", "3_MusicLion", "4_MusicHippo", "5_MusicGorila" };
 
             Animator door = GameObject.Find("Game/BackgroundHolder/Room/Door").GetComponent<Animator>();
 
             host.Click(Button(Animals[shown]));
             Assert.True(GameObject.Find("Game/BackgroundHolder/Room/Characters/" + Animals[shown] + "Walk") != null);
-            host.Wait(8f);
+            host.Wait(10f);
 
             Assert.Equal(new[] { "sound 0_selectAnimal", "sound 1_DoorOpen", "sound 2_DoorClose" },
                 host.Lines.Where(x => x.StartsWith("sound ") && x.Contains("_") && !x.Contains("Music") && !x.Contains("chooseLevel")).Take(3));
             Assert.Equal(new[] { "DoorAction", "DoorAction" }, door.Triggers);
             Assert.Equal(scenes[shown], Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
             Assert.Equal("log Dummy <> InterstitialShow", host.Lines.Last(x => x.StartsWith("log Dummy")));
+            Assert.Equal("sound " + music[shown], host.Lines.Last(x => x.Contains("Music") || x.Contains("chooseLevel")));
         }
 
         [Fact]
