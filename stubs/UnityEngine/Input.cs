@@ -124,24 +124,42 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Press: OnMouseDown to the object under the pointer; IPointerDownHandler to it or its nearest
-        /// handling parent. Move while held: IBeginDragHandler once, then IDragHandler, to the nearest
-        /// IDragHandler. Release: OnMouseUpAsButton if still over the pressed object; IPointerUpHandler to the
-        /// pressed handler (the nearest IPointerDownHandler, else the nearest IPointerUpHandler); then
-        /// IEndDragHandler if a drag began.
+        /// The mouse messages, before the scripts' Update: OnMouseDown to the object under the pointer on
+        /// press; OnMouseUpAsButton on release if still over the pressed object.
         /// </summary>
         internal static void Dispatch()
         {
             Vector3 pos = Input.mousePosition;
             if (Input.down)
             {
+                s_MouseDown = Pick(pos);
+                Engine.SendToObject(s_MouseDown, "OnMouseDown", null);
+            }
+            if (Input.up && (object)s_MouseDown != null)
+            {
+                if (ReferenceEquals(Pick(pos), s_MouseDown))
+                    Engine.SendToObject(s_MouseDown, "OnMouseUpAsButton", null);
+                s_MouseDown = null;
+            }
+        }
+
+        /// <summary>
+        /// The EventSystem's pointer events, after the scripts' Update (as an EventSystem whose Update runs
+        /// last). Press: IPointerDownHandler to the object under the pointer or its nearest handling parent.
+        /// Move while held: IBeginDragHandler once, then IDragHandler, to the nearest IDragHandler. Release:
+        /// IPointerUpHandler to the pressed handler (the nearest IPointerDownHandler, else the nearest
+        /// IPointerUpHandler); then IEndDragHandler if a drag began.
+        /// </summary>
+        internal static void DispatchEvents()
+        {
+            Vector3 pos = Input.mousePosition;
+            if (Input.down)
+            {
                 GameObject hit = Pick(pos);
                 s_Data = new PointerEventData { position = pos, delta = new Vector2(), pointerEnter = hit };
-                s_MouseDown = hit;
                 s_Press = Handler<IPointerDownHandler>(hit) ?? Handler<IPointerUpHandler>(hit);
                 s_Drag = Handler<IDragHandler>(hit);
                 s_Dragging = false;
-                Engine.SendToObject(hit, "OnMouseDown", null);
                 Execute<IPointerDownHandler>(s_Press, h => h.OnPointerDown(s_Data));
             }
             else if (Input.held && s_Data != null && pos != Input.lastPosition)
@@ -163,13 +181,10 @@ namespace UnityEngine
             {
                 s_Data.delta = (Vector2)pos - (Vector2)Input.lastPosition;
                 s_Data.position = pos;
-                GameObject hit = Pick(pos);
-                s_Data.pointerEnter = hit;
-                if ((object)s_MouseDown != null && ReferenceEquals(hit, s_MouseDown))
-                    Engine.SendToObject(hit, "OnMouseUpAsButton", null);
+                s_Data.pointerEnter = Pick(pos);
                 Execute<IPointerUpHandler>(s_Press, h => h.OnPointerUp(s_Data));
                 if (s_Dragging) Execute<IEndDragHandler>(s_Drag, h => h.OnEndDrag(s_Data));
-                s_MouseDown = s_Press = s_Drag = null;
+                s_Press = s_Drag = null;
                 s_Dragging = false;
             }
         }

@@ -15,8 +15,8 @@ namespace UnityEngine
         /// <summary>
         /// Runs one frame of <paramref name="deltaTime"/> seconds, in this order:
         /// Time advances; Start of new scripts; every fixed step of 0.02 s now due (FixedUpdate with
-        /// Time.deltaTime = 0.02, then the 2D triggers); the mouse (OnMouseDown/OnMouseUpAsButton and the
-        /// pointer handlers of EventSystems); Update; coroutines waiting on null or WaitForSeconds; OnGUI;
+        /// Time.deltaTime = 0.02, then the 2D triggers); the mouse (OnMouseDown/OnMouseUpAsButton); Update;
+        /// the pointer handlers of EventSystems; coroutines waiting on null or WaitForSeconds; OnGUI;
         /// coroutines waiting on WaitForEndOfFrame; objects given to Destroy; a scene given to LoadScene.
         /// </summary>
         public static void Frame(float deltaTime)
@@ -48,6 +48,7 @@ namespace UnityEngine
             Engine.phase = Phase.Update;
             Engine.RunStarts();
             Engine.Broadcast("Update");
+            Pointer.DispatchEvents();
 
             Engine.phase = Phase.Coroutines;
             Coroutines.Run(false);

@@ -11,7 +11,6 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
     public ScrollRect Scroll;
     ItemDrag _objDrag;
     PointerEventData _eventData;
-    float _upTime;
     private void Start()
     {
         Itemes = new Dictionary<string, ItemDrag>();
@@ -31,7 +30,7 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
             _objDrag.OnDrag(_eventData);
             Scroll.enabled = false;
         }
-        if (Input.GetKeyUp(KeyCode.Mouse0) && Time.time > _upTime)
+        if (Input.GetKeyUp(KeyCode.Mouse0))
         {
             _objDrag.OnEndDrag(_eventData);
             _objDrag = null;
@@ -47,7 +46,6 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
         if (eventData.delta.y < -1)
         {
             _eventData = eventData;
-            _upTime = Time.time;
             Itemes[eventData.pointerEnter.name].enabled = true;
             _objDrag = Itemes[eventData.pointerEnter.name];
             _objDrag.OnBeginDrag(eventData);
