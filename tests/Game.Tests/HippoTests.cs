@@ -152,6 +152,7 @@ namespace Dentist.Tests
             host.Wait(4f);
             Assert.True(host.Click("Game/Xray"));
             host.Wait(4f);
+            Assert.True(GameObject.Find("Game/Xray").transform.localPosition.x > 5f);
             Assert.True(host.Drag("Game/XrayScreen", "Game/XrayCharacter", 4f));
         }
 
