@@ -47,6 +47,19 @@ namespace Dentist.Tests
         }
 
         [Fact]
+        public void PlayPressedDuringTheOpeningFadeStillLoadsTheRoom()
+        {
+            var host = new GameHost();
+            host.Start();
+            host.Wait(0.3f);
+
+            host.Click("Game/Background/DantistButton");
+            host.Wait(15f);
+
+            Assert.True(host.Said("scene _1_CHOOSE_LEVEL"));
+        }
+
+        [Fact]
         public void ChoosingAnAnimalWalksItInAndLoadsItsScene()
         {
             GameHost host = Play.ToChooseLevel();

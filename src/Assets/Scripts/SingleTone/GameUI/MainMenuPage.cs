@@ -82,6 +82,7 @@ namespace GameUI
             _buttons.FirstOrDefault(x => x.GetObject().name == "DantistButton")
                 .GetObject().SetActive(false);
 
+            _timer.StopTimer(MakeFadeOut);
             _timer.AddTimer(MakeFadeIn, null, 0.01f, true);
         }
 
