@@ -62,9 +62,6 @@ namespace Host
                         placed.SetActive(true);
                     }
                     return true;
-                case "water": // WaterDrag keeps its object in x -1..3.5, y up to -1.5
-                    Obj("Water/Drop", null, 6f, 2f).Add<WaterDrag>();
-                    return true;
                 case "firebase":
                     YFirebase.Init();
                     return true;
@@ -79,23 +76,6 @@ namespace Host
                     {
                         Output.Write("platform " + data.GetType().FullName + " " + data.GetStoreIdentifier() + " | " + data.GetUrlSite() + " | " + data.GetUrlRate() + " | " + data.GetUrlMoreGames());
                     }
-                    return true;
-                case "notifiers": // as YManager would register them had the SDK started, each heard through each notifier kind
-                    YSDK.m_isInit = true;
-                    var notifiers = new CyraTo.Common.Notifier[] { new NotifierBanner(), new NotifierInterstitial(), new NotifierReward() };
-                    YSDK.m_isInit = false;
-                    NotifierReward.SetParams(GameObject.Find("AdsBench"), "methodCallback", "coins", "10");
-                    ((AdUnitNotifier)notifiers[1].mc_notifier).OnAdLoaded(1, 1, 2);
-                    ((AdUnitNotifier)notifiers[2].mc_notifier).OnAdRewarded(0, 2, 0, "coins", "10");
-                    var other = new CyraTo.Platforms.Other.OtherNotifier();
-                    other.AdShowing += notifiers[1].OnAdShowing;
-                    other.OnAdShowing(3, 1);
-                    var ios = new CyraTo.Platforms.Ios.AdUnitNotifier();
-                    ios.AdRewarded += notifiers[2].OnAdRewarded;
-                    ios.OnAdRewarded(0, 0, "coins", "10");
-                    var proxy = new AdUnitNotifierProxy();
-                    proxy.AdClosed += notifiers[1].OnAdClosed;
-                    proxy.OnAdClosed(2, 0);
                     return true;
                 case "support android":
                 case "support ios": // Support over the platform's client: a toast, a dialog's escape, the exit dialog answered 0

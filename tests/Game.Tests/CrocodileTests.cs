@@ -18,8 +18,7 @@ namespace Dentist.Tests
         [Fact]
         public void TheWholeTreatmentHealsTheCrocodileAndReturnsToTheRoom()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.CROCODILE, GameScene.CROCODILE_SCENE);
-            List<AnimalTypes> queue = Game.Instance.GetManager<PlayerManager>().GetAnimals().ToList();
+            GameHost host = Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE);
             Assert.Equal(GamePhases.TOOTH_BRUSH, Play.Phase());
             Assert.Equal("Toothbrush", Icon());
 
@@ -46,7 +45,14 @@ namespace Dentist.Tests
             Assert.Null(GameObject.Find("Game/Table_First"));
             Assert.Equal("AirToolDragger", Icon());
 
-            // the water tool stays on the water point with its water effect
+            // the water tool is held at the edge of its box (WaterDrag), then stays on the water point with its water effect
+            Drawn water = GameObject.Find("Game/WaterAndAirTool/WaterTool").AddComponent<Drawn>();
+            Assert.True(host.Press("Game/WaterAndAirTool/WaterTool"));
+            host.MoveTo(20f, 5f);
+            host.Wait(1f);
+            Assert.Equal(new Vector3(3.5f, -1.5f, 0f), water.at);
+            host.Release();
+            host.Wait(2f);
             Use(host, "Game/WaterAndAirTool/WaterTool", Mouth + "WaterPoint", 1f);
             Assert.NotNull(GameObject.Find(Mouth + "WaterPoint/Nozzle/WaterEffect"));
             Assert.Equal(GamePhases.AIR, Play.Phase());
@@ -84,21 +90,19 @@ namespace Dentist.Tests
             host.Wait(8f);
             Assert.NotNull(GameObject.Find("Game/Chair/SmallCharacter/HeadFun"));
             Assert.Null(GameObject.Find("Game/Chair/SmallCharacter/HeadSad"));
-            queue.Remove(AnimalTypes.CROCODILE);
-            queue.Add(AnimalTypes.CROCODILE);
-            Assert.Equal(queue, Game.Instance.GetManager<PlayerManager>().GetAnimals());
             Assert.True(host.Said("sound 7_Kaif") && host.Said("sound 13_EffectFinish"));
 
             host.Wait(12f);
             Assert.Equal(GameScene._1_CHOOSE_LEVEL, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
+            Assert.Null(GameObject.Find("Game/BackgroundHolder/Room/Queue/CrocodileButton"));
+            Assert.Equal(2, GameObject.Find("Game/BackgroundHolder/Room/Queue").GetComponentsInChildren<ChooseButtonComponent>().Length);
             Assert.DoesNotContain(host.Lines, x => x.StartsWith("error"));
         }
 
         [Fact]
         public void TheBackButtonTheIdleHintAndThePupils()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.CROCODILE, GameScene.CROCODILE_SCENE);
-            List<AnimalTypes> queue = Game.Instance.GetManager<PlayerManager>().GetAnimals().ToList();
+            GameHost host = Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE);
             List<string> hints = GameObject.Find("Game/ProgressBarHolder/ProgressBar/progressIconBg").GetComponent<Animator>().Triggers;
             int played = hints.Count;
             Assert.True(played > 0 && hints.All(x => x == "PlayAnim"));
@@ -134,14 +138,13 @@ namespace Dentist.Tests
             host.Wait(1f);
             Assert.True(host.Said("sound 11_ButBack"));
             Assert.Equal(GameScene._1_CHOOSE_LEVEL, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
-            Assert.Equal(queue, Game.Instance.GetManager<PlayerManager>().GetAnimals());
             Assert.DoesNotContain(host.Lines, x => x.StartsWith("error"));
         }
 
         [Fact]
         public void AToolOutOfItsPhaseDoesNothing()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.CROCODILE, GameScene.CROCODILE_SCENE);
+            GameHost host = Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE);
 
             Use(host, First + "Zond", Mouth + "CariesPart1", 0.5f);
             Use(host, First + "Pincet", Mouth + "Rabbish", 0.5f);
@@ -156,7 +159,7 @@ namespace Dentist.Tests
         [Fact]
         public void TheBinsHolderPointsFillInOrder()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.CROCODILE, GameScene.CROCODILE_SCENE);
+            GameHost host = Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE);
             Brush(host);
             Transform[] rubbish = GameObject.Find("Game/LargeCharacter/Head/Mouth").GetComponentsInChildren<Transform>()
                 .Where(x => x.name == "Rabbish").Reverse().ToArray();
@@ -200,6 +203,18 @@ namespace Dentist.Tests
         {
             Assert.True(host.Drag(tool, target, seconds), tool + " onto " + target);
             host.Wait(0.5f);
+        }
+
+        /// <summary>Where its object stands when the frame is drawn: after the scripts' Update, before the
+        /// coroutines that wait for the end of the frame.</summary>
+        private class Drawn : MonoBehaviour
+        {
+            public Vector3 at;
+
+            private void OnGUI()
+            {
+                at = transform.localPosition;
+            }
         }
 
         private static string Icon()

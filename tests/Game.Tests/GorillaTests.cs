@@ -53,7 +53,7 @@ namespace Dentist.Tests
         /// <summary>From the scene load through the cleaning (tweezers, brush, ultraviolet, stones) to the brackets.</summary>
         private static GameHost ToBrackets()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.GORILLA, GameScene.GORILLA_SCENE);
+            GameHost host = Play.ToTreatment("Gorilla", GameScene.GORILLA_SCENE);
             Assert.Equal(GamePhases.PINCET, Play.Phase());
             foreach (float x in Columns)
             {

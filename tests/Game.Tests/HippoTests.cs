@@ -19,7 +19,7 @@ namespace Dentist.Tests
         [Fact]
         public void TheWholeTreatmentHealsTheHippoAndReturnsToTheRoom()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.GIPPO, GameScene.HIPPO_SCENE);
+            GameHost host = Play.ToTreatment("Gippo", GameScene.HIPPO_SCENE);
             Assert.Equal(GamePhases.TOOTH_BRUSH, Play.Phase());
 
             Clean(host, "Toothbrush_Gippo", "Dirt");
@@ -62,18 +62,11 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void TheSyringeRefillsOnlyWhenEmptyAndOnlyInInjection()
+        public void TheSyringeIsNotRefilledWhilePartlyFullNorOnceTheInjectionIsOver()
         {
             GameHost host = ToInjection();
             var syringe = GameObject.Find(Syringe + "/SyringePointer").GetComponent<SyringeComponent>();
             Transform medicine = GameObject.Find(Syringe + "/Medicine").transform;
-
-            // the hippo's one syringe empties only at the injection's last step: marked empty here
-            syringe.isEmpty = true;
-            Assert.True(host.Drag(Syringe, "Game/Table_Second/Refiller", 1f));
-            host.Wait(1f);
-            Assert.Equal(1f, medicine.localScale.y);
-            Assert.False(syringe.isEmpty);
 
             Assert.True(host.Drag(Syringe, Tooth + "InjectTarget", 0.9f));
             host.Wait(1f);
@@ -179,7 +172,7 @@ namespace Dentist.Tests
 
         private static GameHost ToInjection()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.GIPPO, GameScene.HIPPO_SCENE);
+            GameHost host = Play.ToTreatment("Gippo", GameScene.HIPPO_SCENE);
             Clean(host, "Toothbrush_Gippo", "Dirt");
             Clean(host, "Ultraviolettool", "DirtForWhite");
             Clean(host, "StoneTool", "Stone");

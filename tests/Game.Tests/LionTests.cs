@@ -78,7 +78,7 @@ namespace Dentist.Tests
         /// <summary>The tweezers take each rubbish to the bin, the brush cleans the three dirt spots.</summary>
         private static GameHost FirstPart()
         {
-            GameHost host = Play.ToTreatment(AnimalTypes.LION, GameScene.LION_SCENE);
+            GameHost host = Play.ToTreatment("Lion", GameScene.LION_SCENE);
             Assert.Equal(GamePhases.PINCET, Play.Phase());
             Run(host, Rubbish);
             Assert.Empty(Children(Open, "Rabbish"));

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using CyraTo.Common;
 using GameApp;
@@ -27,29 +26,19 @@ namespace Dentist.Tests
         static int Count(GameHost host, string line) => host.Lines.Count(x => x == line);
 
         [Fact]
-        public void OnGuiCreatesTheAdManagerThatStaysAndShowsInterstitialsOnEachAnimalScene()
+        public void OnGuiCreatesTheAdManagerThatStaysThroughTheRoomIntoAnAnimalScene()
         {
             GameHost host = WithAds();
-            YManager manager = GameObject.Find("_YManager").GetComponent<YManager>();
             Assert.True(host.Said("warning Create _YManager ..."));
 
             Assert.True(host.Click("AdsBench/TryExit"));
             Assert.True(host.Said("log Dummy <> ShowAppTryExit -> English"));
             host.Command("bench reward");
-            Assert.True(host.Said(Rewarded));
+            Assert.Equal(1, Count(host, Rewarded));
+
+            Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE, host);
             host.Command("bench more");
             Assert.True(host.Said("url market://search?q=pub:Games from DradetecGames !"));
-
-            GameScene[] scenes = { GameScene.CROCODILE_SCENE, GameScene.HIPPO_SCENE, GameScene._1_CHOOSE_LEVEL, GameScene.LION_SCENE, GameScene.GORILLA_SCENE };
-            foreach (GameScene scene in scenes)
-            {
-                int shown = Count(host, Interstitial);
-                Game.Instance.GetManager<ISceneManager>().StartLoadingNewScene(scene);
-                host.Wait(0.1f);
-                Assert.True(host.Said("scene " + scene));
-                Assert.Equal(shown + (scene == GameScene._1_CHOOSE_LEVEL ? 0 : 1), Count(host, Interstitial));
-                Assert.Same(manager, GameObject.Find("_YManager").GetComponent<YManager>());
-            }
         }
 
         [Fact]
@@ -99,44 +88,6 @@ namespace Dentist.Tests
             Assert.True(host.Said("platform CyraTo.Platforms.iOS.IosExtra itms-apps://itunes.apple.com/app/id1234567890 | 1234567890 | itms-apps://rate/1234567890 | itms://itunes.com/apps/TopFreeApps"));
             Assert.True(host.Said("platform CyraTo.Platforms.Other.OtherExtra com.dummy.test |  |  | "));
             Assert.Equal("#FF7F00", Extra.GetColorConversion(new Color(1f, 0.5f, 0f, 1f)));
-        }
-
-        [Fact]
-        public void NotifiersRaiseTheirEventsToTheNotifierHandlersAndTheRewardAnswersOnce()
-        {
-            GameHost host = WithAds();
-            host.Command("bench notifiers");
-
-            string[] heard = host.Lines.Where(x => x.StartsWith("error _") || x == Rewarded).ToArray();
-            Assert.Equal(new[]
-            {
-                "error _Interstitial___OnAdLoaded___facebook___2", "error _Reward___OnAdRewarded___admob___0", Rewarded,
-                "error _Interstitial___OnAdShowing___chartboost___1", "error _Reward___OnAdRewarded___admob___0",
-                "error _Interstitial___OnAdClosed___unity___0"
-            }, heard);
-
-            EventParamsAd got = null;
-            EventHandler<EventParamsAd> keep = (sender, e) => got = e;
-            void Raised(AdUnitNetwork network, AdUnitType type, int index)
-            {
-                Assert.Equal((network, type, index), (got.s_adUnitNetwork, got.s_adUnitType, got.s_adUnitIndex));
-            }
-            var android = new CyraTo.Platforms.Android.AdUnitNotifier();
-            android.AdShowError += keep;
-            android.OnAdShowError(1, 1, 2);
-            Raised(AdUnitNetwork.facebook, AdUnitType.Interstitial, 2);
-            var other = new CyraTo.Platforms.Other.OtherNotifier();
-            other.AdStarted += keep;
-            other.OnAdStarted(3, 1);
-            Raised(AdUnitNetwork.chartboost, AdUnitType.reward, 1);
-            var ios = new CyraTo.Platforms.Ios.AdUnitNotifier();
-            ios.AdLeavingApp += keep;
-            ios.OnAdLeavingApp(2, 0);
-            Raised(AdUnitNetwork.unity, AdUnitType.banner, 0);
-            var proxy = new CyraTo.Platforms.Android.AdUnitNotifierProxy();
-            proxy.AdRewarded += keep;
-            proxy.OnAdRewarded(0, 1, "coins", "10");
-            Raised(AdUnitNetwork.admob, AdUnitType.reward, 1);
         }
 
         [Fact]

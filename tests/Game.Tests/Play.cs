@@ -22,23 +22,32 @@ namespace Dentist.Tests
         }
 
         /// <summary>From the main menu's play button to the room, after its intro move.</summary>
-        public static GameHost ToChooseLevel()
+        public static GameHost ToChooseLevel(GameHost host = null)
         {
-            GameHost host = NewGame();
+            host = host ?? NewGame();
             Assert.True(host.Click("Game/Background/DantistButton"));
             host.Wait(7f);
             Assert.Equal(GameScene._1_CHOOSE_LEVEL, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
             return host;
         }
 
-        /// <summary>A patient's scene, as the room loads it once the animal is chosen, after the chair zooms in
-        /// and the first table rises.</summary>
-        public static GameHost ToTreatment(AnimalTypes animal, GameScene scene)
+        /// <summary>A patient's scene, reached as a child reaches it: by its button in the room's queue, after
+        /// the walk in, the chair's zoom and the first table's rise. The crocodile and the gorilla wait in the first
+        /// room; each trip to the main menu and back brings another animal into the queue (the lion after one
+        /// trip, the hippo after two).</summary>
+        public static GameHost ToTreatment(string animal, GameScene scene, GameHost host = null)
         {
-            GameHost host = ToChooseLevel();
-            Game.Instance.GetManager<IPlayerManager>().ChooseAnimal(animal);
-            Game.Instance.GetManager<ISceneManager>().StartLoadingNewScene(scene);
-            host.Wait(10f);
+            host = ToChooseLevel(host);
+            string button = "Game/BackgroundHolder/Room/Queue/" + animal + "Button";
+            for (int trip = 0; GameObject.Find(button) == null; trip++)
+            {
+                Assert.True(trip < 2, animal + " never comes into the queue");
+                Assert.True(host.Click("Canvas/ChooseLevelMenu/BackButton"));
+                host.Wait(4f);
+                ToChooseLevel(host);
+            }
+            Assert.True(host.Click(button));
+            host.Wait(17f);
             Assert.Equal(scene, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
             return host;
         }

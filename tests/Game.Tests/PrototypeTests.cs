@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Dentist.Tests
 {
-    /// <summary>The prototype's drop container and the helpers, built by the host's benches.</summary>
+    /// <summary>The prototype's drop container and the border helper, built by the host's benches.</summary>
     public class PrototypeTests
     {
         [Fact]
@@ -36,7 +36,7 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void BorderAutoPlacesAtTheScreenEdgesAndWaterDragKeepsInItsBox()
+        public void BorderAutoPlacesAtTheScreenEdges()
         {
             GameHost host = Play.NewGame();
             host.Command("bench border");
@@ -47,14 +47,6 @@ namespace Dentist.Tests
             Assert.Equal(new Vector3(0f, 1f, 0f), GameObject.Find("Border/MiddleCenter").transform.position);
             Assert.Equal(new Vector3(-x, -5f, 0f), GameObject.Find("Border/LowerLeft").transform.position);
             Assert.Equal(new Vector3(x, -5f, 0f), GameObject.Find("Border/LowerRight").transform.position);
-
-            host.Command("bench water");
-            Transform drop = GameObject.Find("Water/Drop").transform;
-            host.Frame();
-            Assert.Equal(new Vector3(3.5f, -1.5f, 0f), drop.localPosition);
-            drop.localPosition = new Vector3(-4f, -3f, 0f);
-            host.Frame();
-            Assert.Equal(new Vector3(-1f, -3f, 0f), drop.localPosition);
         }
     }
 }

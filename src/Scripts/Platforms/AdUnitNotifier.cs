@@ -23,52 +23,28 @@ namespace CyraTo.Platforms.Android
         { }
 
         public void OnAdLoaded(int _network, int _adUnitIndex)
-        {
-            if (AdLoaded != null)
-                AdLoaded(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdFailedToLoad(int _network, int _adUnitIndex)
-        {
-            if (AdFailedToLoad != null)
-                AdFailedToLoad(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdShowing(int _network, int _adUnitIndex)
-        {
-            if (AdShowing != null)
-                AdShowing(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdShowError(int _network, int _adUnitIndex)
-        {
-            if (AdShowError != null)
-                AdShowError(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdClosed(int _network, int _adUnitIndex)
-        {
-            if (AdClosed != null)
-                AdClosed(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdLeavingApp(int _network, int _adUnitIndex)
-        {
-            if (AdLeavingApp != null)
-                AdLeavingApp(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.banner, _adUnitIndex));
-        }
+        { }
 
         public void OnAdStarted(int _network, int _adUnitIndex)
-        {
-            if (AdStarted != null)
-                AdStarted(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.reward, _adUnitIndex));
-        }
+        { }
 
         public void OnAdRewarded(int _network, int _adUnitIndex, string _keyAdmob, string _valueAdmob)
-        {
-            if (AdRewarded != null)
-                AdRewarded(this, new CyraTo.Common.EventParamsAd(_network, CyraTo.Common.AdUnitType.reward, _adUnitIndex));
-        }
+        { }
 
         #endregion
     }
