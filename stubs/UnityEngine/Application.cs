@@ -22,38 +22,23 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, LinuxEditor = 16
+        IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6,
-        Czech = 7, Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13,
-        French = 14, German = 15, Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19,
-        Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25,
-        Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31,
-        Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37,
-        Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
+        English = 10
     }
 
     public static class Application
     {
-        /// <summary>The host or a test may set these; PlayerLoop.Reset puts back the defaults
-        /// (LinuxPlayer, "com.childrens.toy.dentist", English).</summary>
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static string identifier { get; set; } = "com.childrens.toy.dentist";
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        /// <summary>This machine: a Linux player, the game's identifier, English.</summary>
+        public static RuntimePlatform platform { get; } = RuntimePlatform.LinuxPlayer;
+        public static string identifier { get; } = "com.childrens.toy.dentist";
+        public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
 
         public static void OpenURL(string url) => Output.Write("url " + url);
         public static void Quit() => Output.Write("quit");
-
-        internal static void Reset()
-        {
-            platform = RuntimePlatform.LinuxPlayer;
-            identifier = "com.childrens.toy.dentist";
-            systemLanguage = SystemLanguage.English;
-        }
     }
 
     /// <summary>A Java object on a device: each call writes a line naming the class, the method and the

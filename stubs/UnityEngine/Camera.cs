@@ -47,12 +47,12 @@ namespace UnityEngine
 
     public static class Screen
     {
-        /// <summary>In pixels; the host may set them (1280 x 720 by default).</summary>
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        /// <summary>In pixels: 1280 x 720.</summary>
+        public static int width { get; } = 1280;
+        public static int height { get; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
-        internal static void Reset() { width = 1280; height = 720; sleepTimeout = SleepTimeout.SystemSetting; }
+        internal static void Reset() { sleepTimeout = SleepTimeout.SystemSetting; }
     }
 
     public static class SleepTimeout

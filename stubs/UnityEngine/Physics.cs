@@ -7,8 +7,7 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public Vector2 offset { get; set; }
-        internal virtual void LocalBounds(out Vector2 min, out Vector2 max) { min = max = offset; }
+        internal virtual void LocalBounds(out Vector2 min, out Vector2 max) { min = max = new Vector2(); }
 
         /// <summary>The world bounds: local bounds scaled by the lossy scale, moved to the position.</summary>
         internal virtual void WorldBounds(out Vector2 min, out Vector2 max)
@@ -26,8 +25,8 @@ namespace UnityEngine
         public Vector2 size { get; set; } = new Vector2(1f, 1f);
         internal override void LocalBounds(out Vector2 min, out Vector2 max)
         {
-            min = new Vector2(offset.x - size.x / 2, offset.y - size.y / 2);
-            max = new Vector2(offset.x + size.x / 2, offset.y + size.y / 2);
+            min = new Vector2(-size.x / 2, -size.y / 2);
+            max = new Vector2(size.x / 2, size.y / 2);
         }
     }
 
@@ -38,9 +37,8 @@ namespace UnityEngine
         {
             Vector3 p = transform.position, s = transform.lossyScale;
             float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
-            var c = new Vector2(p.x + s.x * offset.x, p.y + s.y * offset.y);
-            min = new Vector2(c.x - r, c.y - r);
-            max = new Vector2(c.x + r, c.y + r);
+            min = new Vector2(p.x - r, p.y - r);
+            max = new Vector2(p.x + r, p.y + r);
         }
     }
 
@@ -58,7 +56,6 @@ namespace UnityEngine
                 max = new Vector2(Math.Max(max.x, v.x), Math.Max(max.y, v.y));
             }
             if (points.Length == 0) min = max = new Vector2();
-            min += offset; max += offset;
         }
     }
 
@@ -76,14 +73,12 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
+        /// <summary>A unit cube, scaled by the lossy scale, at the position.</summary>
         internal override void WorldBounds(out Vector3 min, out Vector3 max)
         {
             Vector3 p = transform.position, s = transform.lossyScale;
-            var c = new Vector3(p.x + s.x * center.x, p.y + s.y * center.y, p.z + s.z * center.z);
-            var h = new Vector3(Math.Abs(s.x * size.x) / 2, Math.Abs(s.y * size.y) / 2, Math.Abs(s.z * size.z) / 2);
-            min = c - h; max = c + h;
+            var h = new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2);
+            min = p - h; max = p + h;
         }
     }
 

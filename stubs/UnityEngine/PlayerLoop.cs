@@ -64,7 +64,7 @@ namespace UnityEngine
         }
 
         /// <summary>Forgets every object and all the engine's state (time, input, resources, scene
-        /// hooks but SceneBuilder, screen, platform), so that another game can run in the same process.
+        /// hooks but SceneBuilder, screen), so that another game can run in the same process.
         /// SceneManager.SceneBuilder and Output.Write are the host's and are kept.</summary>
         public static void Reset()
         {
@@ -85,7 +85,6 @@ namespace UnityEngine
             Resources.Reset();
             SceneManager.Reset();
             Screen.Reset();
-            Application.Reset();
             Random.s_Random = new System.Random(0);
         }
     }
@@ -231,15 +230,6 @@ namespace UnityEngine
                     Transform t = go.transform;
                     if ((object)t.m_Parent != null) t.m_Parent.m_Children.Remove(t);
                     go.m_Destroyed = true;
-                    break;
-                case Transform _:
-                    Debug.LogError("Destroying the transform component is not permitted.");
-                    break;
-                case Component comp:
-                    if (comp is MonoBehaviour b && b.m_Awoken) Send(b, "OnDestroy");
-                    comp.m_Destroyed = true;
-                    Coroutines.StopOwner(comp);
-                    comp.gameObject.m_Components.Remove(comp);
                     break;
                 default:
                     o.m_Destroyed = true;

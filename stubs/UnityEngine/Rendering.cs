@@ -18,16 +18,13 @@ namespace UnityEngine
     {
         /// <summary>Every trigger set, in order.</summary>
         public List<string> Triggers { get; private set; } = new List<string>();
-        /// <summary>The last value of each integer parameter set.</summary>
-        public Dictionary<string, int> Integers { get; private set; } = new Dictionary<string, int>();
 
         public void SetTrigger(string name) => Triggers.Add(name);
-        public void SetInteger(string name, int value) => Integers[name] = value;
+        public void SetInteger(string name, int value) { }
 
         internal override void OnCloned()
         {
             Triggers = new List<string>(Triggers);
-            Integers = new Dictionary<string, int>(Integers);
         }
     }
 

@@ -9,8 +9,6 @@ public class C_Particle : MonoBehaviour
 	private const float m_timeBalloon = 4f;
 	//
 	private Vector3 m_startPosition;
-	private Vector3 m_position;
-	private float m_timeDelay = -1f;
 	private float m_timeShow = -1f;
     //========================================================================================================================================================================
     void Start()
@@ -21,14 +19,6 @@ public class C_Particle : MonoBehaviour
     //========================================================================================================================================================================
     void Update()
 	{
-		if (m_timeDelay > 0f)
-		{
-			m_timeDelay -= Time.deltaTime;
-			if (m_timeDelay <= 0f)
-			{
-				f_Play(m_position, m_timeHit);
-			}
-		}
 		if (m_timeShow > 0f)
 		{
 			m_timeShow -= Time.deltaTime;
@@ -39,18 +29,10 @@ public class C_Particle : MonoBehaviour
 		}
 	}
     //========================================================================================================================================================================
-    // эффект в точке вылеченного заболевания, через _delay секунд
+    // эффект в точке вылеченного заболевания
     public void ActivParticle(Vector3 _position, float _delay)
 	{
-		m_position = new Vector3(_position.x, _position.y, transform.position.z);
-		if (_delay > 0f)
-		{
-			m_timeDelay = _delay;
-		}
-		else
-		{
-			f_Play(m_position, m_timeHit);
-		}
+		f_Play(new Vector3(_position.x, _position.y, transform.position.z), m_timeHit);
 	}
     //========================================================================================================================================================================
     public void DoneLevel()
