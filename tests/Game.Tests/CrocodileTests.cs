@@ -94,7 +94,7 @@ namespace Dentist.Tests
 
             host.Wait(12f);
             Assert.Equal(GameScene._1_CHOOSE_LEVEL, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
-            Assert.Null(GameObject.Find("Game/BackgroundHolder/Room/Queue/CrocodileButton"));
+            Assert.Null(GameObject.Find(Play.QueueButton("Crocodile")));
             Assert.Equal(2, GameObject.Find("Game/BackgroundHolder/Room/Queue").GetComponentsInChildren<ChooseButtonComponent>().Length);
             Assert.DoesNotContain(host.Lines, x => x.StartsWith("error"));
         }

@@ -13,11 +13,6 @@ namespace Dentist.Tests
     {
         private static readonly string[] Animals = { "Crocodile", "Lion", "Gippo", "Gorilla" };
 
-        private static string Button(string animal)
-        {
-            return "Game/BackgroundHolder/Room/Queue/" + animal + "Button";
-        }
-
         [Fact]
         public void SiteMarketAndExitButtonsOpenTheirUrlsAndQuit()
         {
@@ -42,7 +37,7 @@ namespace Dentist.Tests
 
             Assert.True(host.Said("scene _1_CHOOSE_LEVEL"));
             Assert.IsType<ChooseGamePage>(Game.Instance.GetManager<IUIManager>().GetCurrentPage());
-            Assert.Equal(2, Animals.Count(x => GameObject.Find(Button(x)) != null));
+            Assert.Equal(2, Animals.Count(x => GameObject.Find(Play.QueueButton(x)) != null));
             Assert.True(Camera.main.transform.position.x <= 0.1f);
         }
 
@@ -63,13 +58,13 @@ namespace Dentist.Tests
         public void ChoosingAnAnimalWalksItInAndLoadsItsScene()
         {
             GameHost host = Play.ToChooseLevel();
-            int shown = System.Array.FindIndex(Animals, x => GameObject.Find(Button(x)) != null);
+            int shown = System.Array.FindIndex(Animals, x => GameObject.Find(Play.QueueButton(x)) != null);
             GameScene[] scenes = { GameScene.CROCODILE_SCENE, GameScene.LION_SCENE, GameScene.HIPPO_SCENE, GameScene.GORILLA_SCENE };
             string[] music = { "2_MusicCroco", "3_MusicLion", "4_MusicHippo", "5_MusicGorila" };
 
             Animator door = GameObject.Find("Game/BackgroundHolder/Room/Door").GetComponent<Animator>();
 
-            host.Click(Button(Animals[shown]));
+            host.Click(Play.QueueButton(Animals[shown]));
             Assert.True(GameObject.Find("Game/BackgroundHolder/Room/Characters/" + Animals[shown] + "Walk") != null);
             host.Wait(10f);
 

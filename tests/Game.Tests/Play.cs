@@ -38,7 +38,7 @@ namespace Dentist.Tests
         public static GameHost ToTreatment(string animal, GameScene scene, GameHost host = null)
         {
             host = ToChooseLevel(host);
-            string button = "Game/BackgroundHolder/Room/Queue/" + animal + "Button";
+            string button = QueueButton(animal);
             for (int trip = 0; GameObject.Find(button) == null; trip++)
             {
                 Assert.True(trip < 2, animal + " never comes into the queue");
@@ -50,6 +50,12 @@ namespace Dentist.Tests
             host.Wait(17f);
             Assert.Equal(scene, Game.Instance.GetManager<ISceneManager>().GetCurrentScene());
             return host;
+        }
+
+        /// <summary>The animal's button in the room's queue (Crocodile, Lion, Gippo, Gorilla).</summary>
+        public static string QueueButton(string animal)
+        {
+            return "Game/BackgroundHolder/Room/Queue/" + animal + "Button";
         }
 
         public static GamePhases Phase()
