@@ -54,41 +54,48 @@ namespace Host
                 return true;
             }
             bool done;
-            switch (words[0])
+            try
             {
-                case "quit":
-                    return false;
-                case "wait":
-                    done = words.Length == 2;
-                    if (done) Wait(Number(words[1]));
-                    break;
-                case "click":
-                    done = words.Length == 2 && Report(Click(words[1]), words[1]);
-                    break;
-                case "press":
-                    done = words.Length == 2 && Report(Press(words[1]), words[1]);
-                    break;
-                case "move":
-                    done = words.Length == 3 || words.Length == 2 && Report(Move(words[1]), words[1]);
-                    if (words.Length == 3)
-                    {
-                        MoveTo(Number(words[1]), Number(words[2]));
-                    }
-                    break;
-                case "release":
-                    done = words.Length == 1 || words.Length == 3;
-                    if (words.Length == 3) ReleaseAt(Number(words[1]), Number(words[2]));
-                    else Release();
-                    break;
-                case "bench":
-                    done = Bench.Run(string.Join(" ", words.Skip(1)));
-                    break;
-                case "drag":
-                    done = words.Length == 4 && Report(Drag(words[1], words[2], Number(words[3])), words[1] + " or " + words[2]);
-                    break;
-                default:
-                    done = false;
-                    break;
+                switch (words[0])
+                {
+                    case "quit":
+                        return false;
+                    case "wait":
+                        done = words.Length == 2;
+                        if (done) Wait(Number(words[1]));
+                        break;
+                    case "click":
+                        done = words.Length == 2 && Report(Click(words[1]), words[1]);
+                        break;
+                    case "press":
+                        done = words.Length == 2 && Report(Press(words[1]), words[1]);
+                        break;
+                    case "move":
+                        done = words.Length == 3 || words.Length == 2 && Report(Move(words[1]), words[1]);
+                        if (words.Length == 3)
+                        {
+                            MoveTo(Number(words[1]), Number(words[2]));
+                        }
+                        break;
+                    case "release":
+                        done = words.Length == 1 || words.Length == 3;
+                        if (words.Length == 3) ReleaseAt(Number(words[1]), Number(words[2]));
+                        else Release();
+                        break;
+                    case "bench":
+                        done = Bench.Run(string.Join(" ", words.Skip(1)));
+                        break;
+                    case "drag":
+                        done = words.Length == 4 && Report(Drag(words[1], words[2], Number(words[3])), words[1] + " or " + words[2]);
+                        break;
+                    default:
+                        done = false;
+                        break;
+                }
+            }
+            catch (FormatException)
+            {
+                done = false; // a number that is not one
             }
             if (!done)
             {

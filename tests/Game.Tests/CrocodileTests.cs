@@ -78,6 +78,7 @@ namespace Dentist.Tests
             }
             Assert.Equal(GamePhases.LASER, Play.Phase());
             Assert.Null(GameObject.Find(Mouth + "CariesPart3"));
+            Assert.Equal(-12, GameObject.Find(Second + "PlombaTool/Spoon").GetComponent<SpriteRenderer>().sortingOrder);
             host.Wait(2f);
 
             for (int i = 0; i < 3; i++)
@@ -157,23 +158,32 @@ namespace Dentist.Tests
         }
 
         [Fact]
-        public void TheBinsHolderPointsFillInOrder()
+        public void TheBinsHolderPointsFillInOrderAndEachRubbishLandsThoughTheNextIsTakenInItsFlight()
         {
             GameHost host = Play.ToTreatment("Crocodile", GameScene.CROCODILE_SCENE);
             Brush(host);
             Transform[] rubbish = GameObject.Find("Game/LargeCharacter/Head/Mouth").GetComponentsInChildren<Transform>()
-                .Where(x => x.name == "Rabbish").Reverse().ToArray();
+                .Where(x => x.name == "Rabbish").ToArray();
+
+            // each next rubbish, from the bin's side, is taken while the ones before still fly to the bin
+            Assert.True(host.Press(First + "Pincet"));
+            for (int i = 0; i < rubbish.Length; i++)
+            {
+                host.MoveTo(rubbish[i].position.x, rubbish[i].position.y);
+                host.Wait(i == 0 ? 1.5f : 0.5f);
+                Assert.Equal("Closed", rubbish[i].parent.parent.name);
+                Assert.True(host.Move("Game/Bin"));
+                host.Wait(0.5f);
+                Assert.Equal("Bin", rubbish[i].parent.parent.name);
+            }
+            host.Release();
+            host.Wait(3f);
 
             for (int i = 0; i < rubbish.Length; i++)
             {
-                Assert.True(host.Press(First + "Pincet"));
-                host.MoveTo(rubbish[i].position.x, rubbish[i].position.y);
-                host.Wait(0.5f);
-                host.Release();
-                host.Wait(0.5f);
-                Tweeze(host, null);
                 Assert.Equal(i == 0 ? "HolderPoint" : "HolderPoint" + i, rubbish[i].parent.name);
-                Assert.Equal("Bin", rubbish[i].parent.parent.name);
+                Assert.Equal(new Vector3(0.8f, 0.8f, 1f), rubbish[i].localScale);
+                Assert.True(Vector2.Distance(rubbish[i].parent.position, rubbish[i].position) < 0.1f);
             }
             Assert.Equal(GamePhases.ZOND, Play.Phase());
         }
@@ -187,13 +197,10 @@ namespace Dentist.Tests
             host.Wait(2f);
         }
 
-        /// <summary>The tweezers take a rubbish (when given) and drop it in the bin that slides in for it.</summary>
+        /// <summary>The tweezers take a rubbish and drop it in the bin that slides in for it.</summary>
         private static void Tweeze(GameHost host, string rubbish)
         {
-            if (rubbish != null)
-            {
-                Use(host, First + "Pincet", rubbish, 0.5f);
-            }
+            Use(host, First + "Pincet", rubbish, 0.5f);
             Use(host, First + "Pincet", "Game/Bin", 2f);
             host.Wait(1f);
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GameApp;
 using GameCore.Managers;
@@ -146,7 +147,9 @@ namespace Dentist.Tests
             Assert.True(host.Click("Game/Xray"));
             host.Wait(4f);
             Assert.True(GameObject.Find("Game/Xray").transform.localPosition.x > 5f);
+            List<string> scans = GameObject.Find("Game/XrayScreen").GetComponent<Animator>().Triggers;
             Assert.True(host.Drag("Game/XrayScreen", "Game/XrayCharacter", 4f));
+            Assert.Equal(new[] { "PlayAnim" }, scans);
         }
 
         /// <summary>Press on the knife, move it above the box, then below it, release.</summary>

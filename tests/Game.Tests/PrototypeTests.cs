@@ -9,7 +9,7 @@ namespace Dentist.Tests
     public class PrototypeTests
     {
         [Fact]
-        public void ASwipeDownOverAnItemPicksItThenItFollowsTheHeldMouseWithTheScrollOff()
+        public void ASwipeDownOverAnItemPicksItThenItFollowsTheHeldMouseWithTheScrollOffButOverNothingPicksNone()
         {
             GameHost host = Play.NewGame();
             host.Command("bench drop");
@@ -18,6 +18,11 @@ namespace Dentist.Tests
             ScrollRect scroll = GameObject.Find("Drop").GetComponent<ScrollRect>();
             Assert.False(item.enabled);
 
+            host.Press("Drop/Item1");
+            host.MoveTo(0f, -2f);
+            host.ReleaseAt(0f, -3f);
+            Assert.False(item.enabled);
+            Assert.DoesNotContain(host.Lines, x => x.StartsWith("error"));
             host.Press("Drop/Item1");
             host.ReleaseAt(0f, -0.3f);
             Assert.True(item.enabled);

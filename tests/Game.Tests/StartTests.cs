@@ -21,6 +21,21 @@ namespace Dentist.Tests
             Assert.IsType<MainMenuPage>(Game.Instance.GetManager<IUIManager>().GetCurrentPage());
             Assert.True(GameObject.Find("Canvas/MainMenuPage/FadePanel").GetComponent<Image>().color.a <= 0f);
             Assert.True(host.Said("sound 1_chooseLevel"));
+            Assert.True(host.Command("wait soon"));
+        }
+
+        [Fact]
+        public void StopTimerStopsEveryTimerOfItsHandler()
+        {
+            GameHost host = Play.NewGame();
+            ITimerManager timer = Game.Instance.GetManager<ITimerManager>();
+            int calls = 0;
+            OnTimerHandler count = x => calls++;
+            timer.AddTimer(count, null, 0.01f, true);
+            timer.AddTimer(count, null, 0.01f, true);
+            timer.StopTimer(count);
+            host.Wait(0.5f);
+            Assert.Equal(0, calls);
         }
     }
 }

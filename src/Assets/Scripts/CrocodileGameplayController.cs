@@ -25,6 +25,7 @@ namespace GameUI
         public MouthController(Transform parent)
         {
             _isMouthOpen = false;
+            _openMouthAnim = parent.GetComponent<Animator>();
         }
 
         #region Mouth opening

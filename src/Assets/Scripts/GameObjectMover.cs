@@ -97,7 +97,7 @@ namespace GameUI
         public bool SetObjectToPosition(Transform obj, Vector3 positionToMove)
         {
             obj.localPosition = Vector3.Lerp(obj.localPosition, positionToMove, Time.deltaTime * _gameSpeed);
-            if ((obj.transform.localPosition.x < positionToMove.x - _smallStopCoefficient && obj.transform.localPosition.y < positionToMove.y - _smallStopCoefficient) || (obj.transform.localPosition.x > positionToMove.x + _smallStopCoefficient && obj.transform.localPosition.y > positionToMove.y + _smallStopCoefficient))
+            if ((obj.transform.localPosition.x < positionToMove.x - _smallStopCoefficient || obj.transform.localPosition.y < positionToMove.y - _smallStopCoefficient) || (obj.transform.localPosition.x > positionToMove.x + _smallStopCoefficient || obj.transform.localPosition.y > positionToMove.y + _smallStopCoefficient))
             {
                 return false;
             }

@@ -23,7 +23,7 @@ namespace GameData
             { "XrayScreen", new[] { new Vector3(-4.5f, 9f, 0f), new Vector3(-4.5f, 1.5f, 0f) } }
         };
 
-        private static readonly Vector3 _xrayWaitPosition = new Vector3(5.5f, 3.2f, 0f);
+        private static readonly Vector3 _xrayWaitPosition = new Vector3(5.5f, 2.5f, 0f);
 
         /// <summary>
         /// Начальные позиции инструментов по имени объекта инструмента

@@ -75,7 +75,7 @@ public class SyringeComponent : MonoBehaviour
         if (IsUsable == false)
             return;
 
-        if (Game.Instance.GetManager<IGameplayManager>().GetCurrentGameState() == GameData.Enumerators.GamePhases.DENT_CLIP)
+        if (Game.Instance.GetManager<IGameplayManager>().GetCurrentGameState() == GameData.Enumerators.GamePhases.INJECTION)
         {
             _canBeUsed = false;
             _isTargeted = false;

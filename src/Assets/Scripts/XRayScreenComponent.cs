@@ -54,6 +54,8 @@ public class XRayScreenComponent : MonoBehaviour
             anim.SetTrigger("PlayAnim");
             Game.Instance.GetManager<ITimerManager>().AddTimer(ScaningFinished, new object[] { collider.transform }, 2f, false);
             _isUsed = true;
+            _isTargeted = false;
+            _canBeUsed = false;
         }
     }
 

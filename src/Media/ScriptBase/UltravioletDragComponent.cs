@@ -26,12 +26,13 @@ class UltravioletDragComponent : DragHandler, IDragComponent
 	public override void EndDrugAction()
 	{
 		gameObject.transform.eulerAngles = _startPositionAngle;
+		_tool.sortingOrder = _baseLayer;
+		_been.sortingOrder = _baseLayer + 1;
 		_anim.SetActive(false);
 	}
 
 	public override void DrugingAction()
 	{
-		_tool.sortingOrder = _baseLayer;
-		_been.sortingOrder = _baseLayer + 1;
+
 	}
 }

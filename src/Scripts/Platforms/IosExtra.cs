@@ -27,8 +27,8 @@ namespace CyraTo.Platforms.Ios
             }
             else
             {
-                int result;
-                bool succes = int.TryParse(base.GetStoreIdentifier(), out result);
+                long result;
+                bool succes = long.TryParse(base.GetStoreIdentifier(), out result);
 
                 if (!succes || base.GetStoreIdentifier().Length != 10)
                     Debug.LogError("Ios Store Identifier not correction");

@@ -43,7 +43,7 @@ public class ContainerDrop : MonoBehaviour, IPointerUpHandler
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (eventData.delta.y < -1)
+        if (eventData.delta.y < -1 && eventData.pointerEnter != null && Itemes.ContainsKey(eventData.pointerEnter.name))
         {
             _eventData = eventData;
             Itemes[eventData.pointerEnter.name].enabled = true;

@@ -50,8 +50,8 @@ namespace GameCore
             {
                 _app.StopCoroutine(_corutine);
                 _corutine = null;
-                _isScrolling = false;
             }
+            _isScrolling = false;
         }
 
         private IEnumerator FollowMotion()

@@ -30,6 +30,8 @@ public class AirToolDragComponent : DragHandler, IDragComponent, IPointerUpHandl
 	public override void EndDrugAction()
 	{
 		gameObject.transform.eulerAngles = _startPositionAngle;
+		_sprite.sortingOrder = _baseLayer;
+		_wireSprite.sortingOrder = _baseWireLayer;
 		_coroutine = StartCoroutine(MoveToStartPosition(GameData.PositionHolder.GetPositionByName(gameObject.name)));
 	}
 

@@ -13,6 +13,7 @@ class PlombaToolDragComponent : DragHandler, IDragComponent
 		_gelSprite = transform.Find("Spoon/Gel").GetComponent<SpriteRenderer>();
 		_sprite = transform.Find("Spoon").GetComponent<SpriteRenderer>();
 		_baseGelLayer = _gelSprite.sortingOrder;
+		_baseLayer = _sprite.sortingOrder;
 	}
 
 	public override void StartDrugAction()

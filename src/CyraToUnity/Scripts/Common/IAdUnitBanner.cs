@@ -2,7 +2,7 @@ namespace CyraTo.Common
 {
 	public enum AdBannerGravity
 	{
-		BOTTOM_CENTER	= 49,
+		BOTTOM_CENTER	= 81,
 		BOTTOM_LEFT		= 83,
 		BOTTOM_RIGHT	= 85,
 
@@ -10,7 +10,7 @@ namespace CyraTo.Common
 		CENTER_LEFT		= 19,
 		CENTER_RIGHT	= 21,
 
-		TOP_CENTER		= 81,
+		TOP_CENTER		= 49,
 		TOP_LEFT		= 51,
 		TOP_RIGHT		= 53,
 	};

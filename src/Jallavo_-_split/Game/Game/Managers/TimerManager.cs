@@ -17,7 +17,7 @@ namespace GameCore.Managers
 		public OnTimerHandler _handler;
 
 
-		private object[] _parameters;
+		public object[] _parameters;
 
 		public Timer(OnTimerHandler handler, object[] parameters, float time, bool loop)
 		{
@@ -96,13 +96,18 @@ namespace GameCore.Managers
 
 		public void StopTimer(OnTimerHandler handler)
 		{
-			for (int i = 0; i < _timers.Count; i++)
+			for (int i = _timers.Count - 1; i > -1; i--)
 			{
 				if (_timers[i]._handler == handler)
 				{
 					_timers.RemoveAt(i);
 				}
 			}
+		}
+
+		public void StopTimer(OnTimerHandler handler, object[] parameters)
+		{
+			_timers.RemoveAll(timer => timer._handler == handler && timer._parameters == parameters);
 		}
 
 		public void StopAllTimers()

@@ -178,7 +178,7 @@ public class DentClipComponent : MonoBehaviour
         //finish movement
         if (Vector2.Distance(objectToMove.transform.position, storedPointTransform.position) < 0.1f)
         {
-            _timer.StopTimer(MoveToBin);
+            _timer.StopTimer(MoveToBin, obj);
             objectToMove.transform.localScale = _binScaleFactor;
 
             if (badToothPart == null)

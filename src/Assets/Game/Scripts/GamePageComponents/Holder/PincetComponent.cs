@@ -74,8 +74,6 @@ public class PincetComponent : MonoBehaviour
 
                 page.PlayEffect(collider.transform.position);
 
-                _timer.StopTimer(MoveToBin);
-
                 //take link
                 _rabbishPart = collider.gameObject;
 
@@ -154,7 +152,7 @@ public class PincetComponent : MonoBehaviour
                 {
                     if (objectToMove.transform.position.y < storedPointTransform.position.y + 0.1f)
                     {
-                        _timer.StopTimer(MoveToBin);
+                        _timer.StopTimer(MoveToBin, obj);
                         objectToMove.transform.localScale = _binScaleFactor;
                         objectToMove.GetComponent<BoxCollider2D>().enabled = false;
                         objectToMove = null;

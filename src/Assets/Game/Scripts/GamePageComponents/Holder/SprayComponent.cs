@@ -90,6 +90,7 @@ public class SprayComponent : MonoBehaviour
             _isInTrigger = false;
             _cacheCollision = null;
             _sprayEffect.SetActive(false);
+            C_Audio.f_StopPeriod();
         }
     }
 
@@ -123,7 +124,7 @@ public class SprayComponent : MonoBehaviour
                 _isInTrigger = false;
                 _cacheCollision = null;
                 _sprayEffect.SetActive(false);
-
+                C_Audio.f_StopPeriod();
             }
             else
             {

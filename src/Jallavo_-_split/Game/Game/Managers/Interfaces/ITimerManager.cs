@@ -8,6 +8,8 @@ namespace GameCore.Managers
 
         void StopTimer(OnTimerHandler handler);
 
+        void StopTimer(OnTimerHandler handler, object[] parameters);
+
         void StopAllTimers();
     }
 }
