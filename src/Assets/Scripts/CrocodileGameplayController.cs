@@ -118,7 +118,6 @@ namespace GameUI
             _secondTable = gamePage.Find("Table_Second").gameObject;
             _waterAndAirTool = gamePage.Find("WaterAndAirTool").gameObject;
             _airTool = _waterAndAirTool.transform.Find("AirToolDragger/AirTool").gameObject;
-            var airDragger = _waterAndAirTool.transform.Find("AirToolDragger").GetComponent<AirToolDragComponent>();
 
             _pincet = _firstTable.transform.Find("Pincet").GetComponent<PincetComponent>();
             _toothbrush = _firstTable.transform.Find("Toothbrush").Find("ToothbrashPointer").GetComponent<BrushComponent>();

@@ -8,7 +8,7 @@ namespace GameUI
 {
     class GippoGameplayController : BaseGameplayController
     {
-        private int indexer;
+        private int _xrayClickCount;
         private GameObject _firstTable;
         private GameObject _secondTable;
         private GameObject _thirdTable;
@@ -43,14 +43,14 @@ namespace GameUI
             _secondTable = gamePage.Find("Table_Second").gameObject;
             _thirdTable = gamePage.Find("Table_Third").gameObject;
             _detailTooth = gamePage.Find("DetailTooth").gameObject;
-            Transform dT = _detailTooth.transform.Find("ToothBackground");
-            _targetForInjection = dT.Find("InjectTarget").Find("InjectionTarget").gameObject;
+            Transform toothBackground = _detailTooth.transform.Find("ToothBackground");
+            _targetForInjection = toothBackground.Find("InjectTarget").Find("InjectionTarget").gameObject;
             _targetForInjection.SetActive(false);
-            _lineForCut = dT.Find("CutLine").gameObject;
+            _lineForCut = toothBackground.Find("CutLine").gameObject;
             _lineForCut.SetActive(false);
-            _puse = dT.Find("Pus").gameObject;
+            _puse = toothBackground.Find("Pus").gameObject;
             _puse.SetActive(false);
-            _abscess = dT.Find("Abscess").gameObject;
+            _abscess = toothBackground.Find("Abscess").gameObject;
             _detailTooth.SetActive(false);
             _xRay = gamePage.Find("Xray").gameObject;
             _xRay.GetComponent<BoxCollider2D>().enabled = false;
@@ -400,10 +400,10 @@ namespace GameUI
             _timer.AddTimer(SetSecondTableToGamePosition, null, 0.01f, true);   
         }
 
-        public void OnXrayclickedhandler()
+        public void OnXrayClickedHandler()
         {
-            indexer++;
-            if (indexer == 1)
+            _xrayClickCount++;
+            if (_xrayClickCount == 1)
             {
                 C_Audio.f_PlayOneShot(35);
                 _timer.AddTimer(SetXrayToWaitPosition, null, 0.01f, true);

@@ -199,7 +199,7 @@ namespace GameUI
         {
             _stoneComponent.transform.parent.GetComponent<DragHandler>()
                 .isDragActive = false;
-            (_ultraviolet.GetComponent<UltravioletDragComponent>()).isDragActive = false;
+            _ultraviolet.GetComponent<UltravioletDragComponent>().isDragActive = false;
             _timer.AddTimer(SecondPartAction, null, 0.5f);
         }
 

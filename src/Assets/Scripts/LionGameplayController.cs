@@ -15,7 +15,7 @@ namespace GameUI
         private GameObject _dots;
         private GameObject _crack;
 
-        private GameObject _brash;
+        private GameObject _brush;
         private GameObject _dentClip;
         private GameObject _polishingMachine;
 
@@ -58,15 +58,15 @@ namespace GameUI
             List<GameObject> objects = new List<GameObject>{_firstTable,_secondTable,_thirdTable,_fourthTable,_bin};
             SetObjectsToStartPositions(objects);
 
-            Transform largeCharacter = gamePage.transform.Find("LargeCharacter/Head/Mouth/Open");
-            _targets = largeCharacter.Find("Targets").gameObject;
-            _dots = largeCharacter.Find("Dotted").gameObject;
-            _crack = largeCharacter.Find("CrackPack").gameObject;
+            Transform openMouth = gamePage.transform.Find("LargeCharacter/Head/Mouth/Open");
+            _targets = openMouth.Find("Targets").gameObject;
+            _dots = openMouth.Find("Dotted").gameObject;
+            _crack = openMouth.Find("CrackPack").gameObject;
 
             _targets.SetActive(false);
             _dots.SetActive(false);
 
-            _brash = _firstTable.transform.Find("Toothbrush_Lion").gameObject;
+            _brush = _firstTable.transform.Find("Toothbrush_Lion").gameObject;
 
             _dentClip = _secondTable.transform.Find("DentClip").gameObject;
 
@@ -135,9 +135,9 @@ namespace GameUI
 
         private void SetFirstTableToStartPosition(object obj)
         {
-            if (_brash.GetComponent<DragHandler>().isDragActive)
+            if (_brush.GetComponent<DragHandler>().isDragActive)
             {
-                _brash.GetComponent<DragHandler>().isDragActive = false;
+                _brush.GetComponent<DragHandler>().isDragActive = false;
             }
 
             if (_mover.HideObjectTopToBottom(_firstTable.transform))
@@ -227,7 +227,7 @@ namespace GameUI
 
         public void FirstPartPassed(bool data)
         {
-            _brash.GetComponent<DragHandler>().isDragActive = false;
+            _brush.GetComponent<DragHandler>().isDragActive = false;
             _pincet.GetComponent<PincetDragComponent>().isDragActive = false;
             _timer.AddTimer(FirstPartAction, null, .5f, false);
         }

@@ -8,7 +8,7 @@ public class SyringeComponent : MonoBehaviour
     private Vector3 _binHolderPoint = new Vector3(1f, 0.5f, 0f);
     private Vector3 _binScaleFactor = new Vector3(0.8f, 0.8f, 1f);
     private float _targetTime = 0.5f;
-    private float m_isSpriczSound = -1f;
+    private float m_spriczSoundDelay = -1f;
     private const float _medicineHealStep = 0.05f;
     private const float _stylusHealStep = 0.055f;
 
@@ -62,7 +62,7 @@ public class SyringeComponent : MonoBehaviour
     {
         if (collider.name == "Target")
         {
-            m_isSpriczSound = 0.08f;
+            m_spriczSoundDelay = 0.08f;
         }
     }
 
@@ -70,7 +70,7 @@ public class SyringeComponent : MonoBehaviour
     {
         if (collider.name == "Target")
         {
-            m_isSpriczSound = -1f;
+            m_spriczSoundDelay = -1f;
         }
         if (IsUsable == false)
             return;
@@ -155,13 +155,13 @@ public class SyringeComponent : MonoBehaviour
                         }
                     }
 
-                    if (m_isSpriczSound > 0f)
+                    if (m_spriczSoundDelay > 0f)
                     {
-                        m_isSpriczSound -= Time.deltaTime;
-                        if (m_isSpriczSound <= 0f)
+                        m_spriczSoundDelay -= Time.deltaTime;
+                        if (m_spriczSoundDelay <= 0f)
                         {
                             C_Audio.f_PlayOneShot(C_Audio.EnumSoundFx.eAnesthesia);
-                            m_isSpriczSound = -1f;
+                            m_spriczSoundDelay = -1f;
 
                         }
                     }
@@ -173,7 +173,7 @@ public class SyringeComponent : MonoBehaviour
 
                     page.PlayEffect(collider.transform.position);
                     _canBeUsed = false;
-                    m_isSpriczSound = -1f;
+                    m_spriczSoundDelay = -1f;
                     _isTargeted = false;
                     isEmpty = true;
                     _currentTime = 0f;
@@ -193,13 +193,13 @@ public class SyringeComponent : MonoBehaviour
                 PositionHolder.SetSyringeToolStartPosition(Vector3.zero);
                 _timer.AddTimer(MoveToBin, new object[] { holder }, 0.01f, true);
 
-                if (m_isSpriczSound > 0f)
+                if (m_spriczSoundDelay > 0f)
                 {
-                    m_isSpriczSound -= Time.deltaTime;
-                    if (m_isSpriczSound <= 0f)
+                    m_spriczSoundDelay -= Time.deltaTime;
+                    if (m_spriczSoundDelay <= 0f)
                     {
                         C_Audio.f_PlayOneShot(C_Audio.EnumSoundFx.eAnesthesia);
-                        m_isSpriczSound = -1f;
+                        m_spriczSoundDelay = -1f;
                     }
                 }
             }

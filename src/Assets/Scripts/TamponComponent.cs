@@ -56,15 +56,15 @@ public class TamponComponent : MonoBehaviour
         }
         if (collider.name == "Bin" && (Game.Instance.GetManager<IGameplayManager>().GetCurrentGameState() == GameData.Enumerators.GamePhases.COTTON) && _ishealed)
         {
-            HolderPoint bin = collider.GetComponent<BinComponent>().GetFreePoint();
-            bin.IsBusy = true;
+            HolderPoint point = collider.GetComponent<BinComponent>().GetFreePoint();
+            point.IsBusy = true;
             transform.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             transform.gameObject.GetComponent<DragHandler>().isDragActive = false;
             transform.gameObject.GetComponent<DragHandler>().StopMyCoroutins();
             transform.gameObject.GetComponent<DragHandler>().enabled = false;
-            _usedImage.sortingOrder = -16 + bin.LayerNumber;
-            gameObject.transform.SetParent(bin.Position, true);
-            _timer.AddTimer(MoveToBin, new object[] { bin.Position }, 0.01f, true);
+            _usedImage.sortingOrder = -16 + point.LayerNumber;
+            gameObject.transform.SetParent(point.Position, true);
+            _timer.AddTimer(MoveToBin, new object[] { point.Position }, 0.01f, true);
         }
     }
 

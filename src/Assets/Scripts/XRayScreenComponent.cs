@@ -73,9 +73,6 @@ public class XRayScreenComponent : MonoBehaviour
 
     private void ScaningFinished(object[] obj)
     {
-        Transform collider = obj[0] as Transform;
         _gamePlay.UpdatePlayerProgress(GameData.Enumerators.TypeOfDisease.PHLUS_SCAN);
-        var page =
-                Game.Instance.GetManager<IUIManager>().GetCurrentPage() as IGamepageFunctionality;
     }
 }

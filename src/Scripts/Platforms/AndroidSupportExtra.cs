@@ -10,8 +10,8 @@ namespace CyraTo.Platforms.Android
 
         public SupportExtra() : base("com.yovostudio.support.IPopups")
         {
-            AndroidJavaObject m_activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-            m_client = new AndroidJavaObject("com.yovostudio.support.Support", m_activity, this);
+            AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+            m_client = new AndroidJavaObject("com.yovostudio.support.Support", activity, this);
         }
 
         public event Action<string> DialogEscape;

@@ -6,7 +6,7 @@ public class BadTeethShakeComponent: MonoBehaviour {
     private Animator _anim;
     private const string STOP_SHAKE = "StopShake";
     private const string START_SHAKE = "StartShake";
-    private const string COLLISIOIN_OBJECT = "CollisionObject";
+    private const string COLLISION_OBJECT = "CollisionObject";
     // Use this for initialization
     void Start () {
         _anim = gameObject.transform.parent.GetComponent<Animator>();
@@ -20,7 +20,7 @@ public class BadTeethShakeComponent: MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D collider)
     {
         if (Game.Instance.GetManager<GameCore.Managers.IGameplayManager>().GetCurrentGameState() == GamePhases.DENT_CLIP &&
-            collider.name == COLLISIOIN_OBJECT)
+            collider.name == COLLISION_OBJECT)
         {
             GameObject badToothPart = collider.gameObject.GetComponent<DentClipComponent>().badToothPart;
             if (badToothPart != null)
@@ -39,7 +39,7 @@ public class BadTeethShakeComponent: MonoBehaviour {
 
     private void OnTriggerStay2D(Collider2D collider) {
         if (Game.Instance.GetManager<GameCore.Managers.IGameplayManager>().GetCurrentGameState() == GamePhases.DENT_CLIP &&
-            collider.name == COLLISIOIN_OBJECT)
+            collider.name == COLLISION_OBJECT)
         {
             GameObject badToothPart = collider.gameObject.GetComponent<DentClipComponent>().badToothPart;
             if (badToothPart != null)
@@ -58,7 +58,7 @@ public class BadTeethShakeComponent: MonoBehaviour {
 
     void OnTriggerExit2D(Collider2D collider)
     {
-        if (collider.name == COLLISIOIN_OBJECT)
+        if (collider.name == COLLISION_OBJECT)
         {
             if (_anim.enabled)
             {

@@ -8,12 +8,12 @@ public class CameraDrag : MonoBehaviour
 {
     private Coroutine _coroutine;
     private Vector3 _endPosition;
-    private Vector3 _startDurg;
+    private Vector3 _startDrag;
     private Vector3 _cursorPositionCache;
     private Transform _leftCamPoint;
     private Transform _rightCamPoint;
     private Transform _rightBlockPoint;
-    private Transform _leftBlockingPoint;
+    private Transform _leftBlockPoint;
 
     private ICameraFollowFunctionality _cameraFollow;
     public bool IsDragable { get; set; }
@@ -23,7 +23,7 @@ public class CameraDrag : MonoBehaviour
         _leftCamPoint = gameObject.transform.Find("LeftCamPoint");
         _rightCamPoint = gameObject.transform.Find("RightCamPoint");
         _rightBlockPoint = GameObject.Find("Game/BackgroundHolder/Room/RightBlockPoint").transform;
-        _leftBlockingPoint = GameObject.Find("Game/BackgroundHolder/Room/LeftBlockPoint").transform;
+        _leftBlockPoint = GameObject.Find("Game/BackgroundHolder/Room/LeftBlockPoint").transform;
         IsDragable = false;
         IsDragging = false;
         _cameraFollow = Game.Instance.GetManager<IUIManager>().GetCurrentPage() as ICameraFollowFunctionality;
@@ -33,11 +33,9 @@ public class CameraDrag : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y,
-                Input.mousePosition.z);
-            Vector3 worldPos = Camera.main.ScreenToWorldPoint(mousePos);
+            Vector3 worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-            _startDurg = new Vector3(worldPos.x, gameObject.transform.localPosition.y,
+            _startDrag = new Vector3(worldPos.x, gameObject.transform.localPosition.y,
                 gameObject.transform.localPosition.z); 
 
             IsDragging = true;
@@ -60,16 +58,14 @@ public class CameraDrag : MonoBehaviour
 
         if (Input.GetMouseButton(0))
         {
-            Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y,
-                Input.mousePosition.z);
-            Vector3 worldPos = Camera.main.ScreenToWorldPoint(mousePos);
+            Vector3 worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             if (_cursorPositionCache != worldPos)
             {
-                float x = _startDurg.x - worldPos.x;
+                float x = _startDrag.x - worldPos.x;
                 _endPosition = new Vector3(gameObject.transform.localPosition.x + x,
                     gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 
-                if (_startDurg.x == _endPosition.x)
+                if (_startDrag.x == _endPosition.x)
                 {
                     return;
                 }
@@ -95,7 +91,7 @@ public class CameraDrag : MonoBehaviour
                     gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                 yield return new WaitForEndOfFrame();
             }
-            else if (_leftCamPoint.position.x - 0.1f < _leftBlockingPoint.position.x)
+            else if (_leftCamPoint.position.x - 0.1f < _leftBlockPoint.position.x)
             {
                 gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + 0.01f,
                     gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
@@ -106,10 +102,10 @@ public class CameraDrag : MonoBehaviour
             {
                 if (_endPosition.x -
                     (_rightCamPoint.transform.position.x - _leftCamPoint.transform.position.x) / 2 <=
-                    _leftBlockingPoint.position.x)
+                    _leftBlockPoint.position.x)
                 {
                     gameObject.transform.localPosition = Vector3.Lerp(gameObject.transform.localPosition,
-                        new Vector3(_leftBlockingPoint.position.x +
+                        new Vector3(_leftBlockPoint.position.x +
                                     (_rightCamPoint.transform.position.x - _leftCamPoint.transform.position.x) /
                                     2 + 0.1f, _endPosition.y, _endPosition.z), Time.deltaTime * 10f);
                 }

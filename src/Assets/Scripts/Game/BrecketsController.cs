@@ -149,24 +149,21 @@ namespace GameCore
                 if (numberOfConnection + 1 <= COUNT_OF_TEETH)
                     teethData[1] = _bottomTeethForRotation[numberOfConnection + 1];
             }
-                GorwConnection(connection, teethData);
+                GrowConnection(connection, teethData);
         }
 
-        private void GorwConnection(GameObject connection, object[] teethData)
+        private void GrowConnection(GameObject connection, object[] teethData)
         {
             Transform line = connection.transform.Find("Line");
             if (line.localScale.x > 0f) return;
-            object[] data = new object[] { line };
-            _timer.AddTimer(GrowProcess, data, 0.01f, true);
+            _timer.AddTimer(GrowProcess, new object[] { line }, 0.01f, true);
             if (teethData[0] != null)
             {
-                object[] teethData1 = new object[] { teethData[0]};
-                _timer.AddTimer(RotateTeeth, teethData1, 0.01f, true);
+                _timer.AddTimer(RotateTeeth, new object[] { teethData[0] }, 0.01f, true);
             }
             if (teethData[1] != null)
             {
-                object[] teethData2 = new object[] { teethData[1] };
-                _timer.AddTimer(RotateTeeth, teethData2, 0.01f, true);
+                _timer.AddTimer(RotateTeeth, new object[] { teethData[1] }, 0.01f, true);
             }
         }
 

@@ -42,11 +42,11 @@ namespace GameCore
         public static bool FadeOut(Image fadeObject)
         {
 
-            Color colorOfObjectToFadeIn = fadeObject.color;
-            colorOfObjectToFadeIn.a -= FADE_STEP * Time.deltaTime;
-            fadeObject.color = colorOfObjectToFadeIn;
+            Color colorOfObjectToFadeOut = fadeObject.color;
+            colorOfObjectToFadeOut.a -= FADE_STEP * Time.deltaTime;
+            fadeObject.color = colorOfObjectToFadeOut;
 
-            if (colorOfObjectToFadeIn.a <= 0)
+            if (colorOfObjectToFadeOut.a <= 0)
             {
                 return true;
             }

@@ -273,8 +273,8 @@ public class DragHandler : MonoBehaviour,
 				gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
 				break;
 			case "DentClip":
-				DentClipComponent _dentClip = transform.Find("CollisionObject").GetComponent<DentClipComponent>();
-				if (_dentClip.canReturn)
+				DentClipComponent dentClip = transform.Find("CollisionObject").GetComponent<DentClipComponent>();
+				if (dentClip.canReturn)
 				{
 					_coroutine = StartCoroutine(MoveToStartPosition(GameData.PositionHolder.GetPositionByName(gameObject.name)));
 					gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 1f);

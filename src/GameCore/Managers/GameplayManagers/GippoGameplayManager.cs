@@ -69,19 +69,19 @@ namespace GameCore.Managers
         /// <summary>
         /// Счётчик действий скальпелем
         /// </summary>
-        private int _scalpel;
+        private int _scalpelCounter;
         /// <summary>
         /// Счётчик лечения шрама
         /// </summary>
-        private int _scar;
+        private int _scarCounter;
         /// <summary>
         /// Счётчик действий тампоном
         /// </summary>
-        private int _tampon;
+        private int _tamponCounter;
         /// <summary>
         /// Счётчик действий шприцем
         /// </summary>
-        private int _syringe;
+        private int _syringeCounter;
         /// <summary>
         /// Счётчик очистки камня
         /// </summary>
@@ -150,8 +150,8 @@ namespace GameCore.Managers
                 case TypeOfDisease.SYRINGE:
                     _progress.UpdateProgress();
                     _gamePage.PlayerProgressUpdated(true);
-                    _syringe++;
-                    if (_syringe >= SYRINGE_GOAL)
+                    _syringeCounter++;
+                    if (_syringeCounter >= SYRINGE_GOAL)
                     {
                         if (!_isInjectionPassed)
                         {
@@ -164,8 +164,8 @@ namespace GameCore.Managers
                 case TypeOfDisease.CUTTING:
                     _progress.UpdateProgress();
                     _gamePage.PlayerProgressUpdated(true);
-                    _scalpel++;
-                    if (_scalpel >= KNIFE_GOAL)
+                    _scalpelCounter++;
+                    if (_scalpelCounter >= KNIFE_GOAL)
                     {
                         if (!_isScalpelPassed)
                         {
@@ -198,8 +198,8 @@ namespace GameCore.Managers
                 case TypeOfDisease.TAMPON_ACTION:
                     _progress.UpdateProgress();
                     _gamePage.PlayerProgressUpdated(true);
-                    _tampon++;
-                    if (_tampon >= TAMPON_GOAL)
+                    _tamponCounter++;
+                    if (_tamponCounter >= TAMPON_GOAL)
                     {
                         if (!_isCottonPassed)
                         {
@@ -212,8 +212,8 @@ namespace GameCore.Managers
                 case TypeOfDisease.SCAR:
                     _progress.UpdateProgress();
                     _gamePage.PlayerProgressUpdated(true);
-                    _scar++;
-                    if (_scar >= SCAR_GOAL)
+                    _scarCounter++;
+                    if (_scarCounter >= SCAR_GOAL)
                     {
                         if (!_isScarCured)
                         {

@@ -52,9 +52,9 @@ namespace GameCore.Managers
 		{
             try
             {
-                var getSceneName = (GameScene)Enum.Parse(typeof(GameScene), scene.name);
-                currentGameScene = getSceneName;
-                me_currentGameScene = getSceneName;
+                var loadedScene = (GameScene)Enum.Parse(typeof(GameScene), scene.name);
+                currentGameScene = loadedScene;
+                me_currentGameScene = loadedScene;
                 if (me_currentGameScene != GameScene._1_CHOOSE_LEVEL)
                 {
                     YManager.InterstitialShow();
@@ -66,7 +66,7 @@ namespace GameCore.Managers
                 }
                 if (_gameLevels != null && _gameLevels.Count != 0)
                 {
-                    var state = _gameLevels.FirstOrDefault(x => x.Key == getSceneName)
+                    var state = _gameLevels.FirstOrDefault(x => x.Key == loadedScene)
                         .Value;
                     GameApp.Game.Instance.SetState(state);
                 }

@@ -178,9 +178,9 @@ namespace GameUI
 
         private void EffectDeley(object[] obj)
         {
-            C_Particle obj1 = obj[0] as C_Particle;
+            C_Particle particle = obj[0] as C_Particle;
 
-            obj1.VolleyAction();
+            particle.VolleyAction();
             C_Audio.f_PlayOneShot(8);
         }
 

@@ -128,7 +128,7 @@ namespace GameCore.Managers
                 {
                     _isThirdPartPassed = true;
                     _gamePage.SetReadyToChangeState(true);
-                    _gamePage.PhaseEnded(GOAL_COUNT);
+                    _gamePage.PhaseEnded(3);
                 }
             }
         }

@@ -14,7 +14,7 @@ namespace GameCore.Managers
         private int _creamCovered = 0;
         private int _polishingDone = 0;
 
-        private const int POLISHING_GOAL = 2;
+        private const int CRACK_CREAMING_GOAL = 2;
         
         private const int GOAL_COUNT = 3;
         
@@ -23,7 +23,7 @@ namespace GameCore.Managers
         private const int SYRINGE_GOAL = 68;
         private const int POOLING_TEETH_GOAL = 8;
         private const int CHANGE_TEETH_GOAL_COUNT = 4;
-        private const int POOLING_TOOL_TEETH_GOAL = 502;
+        private const int POLISHING_GOAL = 502;
         
         private bool _isFirstPartPassed = false;
         private bool _isSecondPartPassed = false;
@@ -112,7 +112,7 @@ namespace GameCore.Managers
                     _creamCovered++;
                     _progress.UpdateProgress();
                     _gamePage.PlayerProgressUpdated(true);
-                    if (_creamCovered >= POLISHING_GOAL)
+                    if (_creamCovered >= CRACK_CREAMING_GOAL)
                     {
                         SetNextGamePhase();
                         _progress.SetNextState();
@@ -121,7 +121,7 @@ namespace GameCore.Managers
                 case TypeOfDisease.POLISHING:
                     _polishingDone++;
                     _progress.UpdateProgress();
-                    if (_polishingDone >= POOLING_TOOL_TEETH_GOAL)
+                    if (_polishingDone >= POLISHING_GOAL)
                     {
                         _gamePage.PlayerProgressUpdated(true);
                         SetNextGamePhase();
@@ -157,7 +157,7 @@ namespace GameCore.Managers
                 {
                     _isThirdPartPassed = true;
                     _gamePage.SetReadyToChangeState(true);
-                    _gamePage.PhaseEnded(GOAL_COUNT);
+                    _gamePage.PhaseEnded(3);
                 }
             }
             else if(!_isFourthPartPassed)
@@ -204,7 +204,7 @@ namespace GameCore.Managers
         
         private bool CheckFourthPartStatus()
         {
-            if (_polishingDone >= POOLING_TOOL_TEETH_GOAL)
+            if (_polishingDone >= POLISHING_GOAL)
             {
                 return true;
             }

@@ -77,7 +77,7 @@ public class KnifeComponent : MonoBehaviour
                 if (_startMotionVector.y > (_finishMotionVector.y + reactionThreshold))
                 {
                     DiseaseReaction(collider.transform.Find(CUT));
-                    C_Audio.f_PlayOneShot(20);
+                    C_Audio.f_PlayOneShot(GameData.Enumerators.Sounds.LECHENIE_2);
                 }
         }
     }

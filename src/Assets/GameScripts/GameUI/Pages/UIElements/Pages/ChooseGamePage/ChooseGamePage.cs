@@ -36,7 +36,7 @@ namespace GameUI
         private float _maxCamPoint;
         private bool _isAbleToFollow;
         
-        private GameScene _phaseToLoad;
+        private GameScene _sceneToLoad;
         private Camera _camera;
         private AnimationCurve _curve;
         private CameraDrag _backgroundScroller;
@@ -86,8 +86,7 @@ namespace GameUI
             _camera = Camera.main;
             _curve = _camera.gameObject.GetComponent<CameraMotionHelper>().curve;
             
-            float pos = leftBlockPoint.position.x;
-            _maxCamPoint = rightBlockPoint.position.x + pos - 0.2f;
+            _maxCamPoint = rightBlockPoint.position.x + leftBlockPoint.position.x - 0.2f;
             _follow = new CameraFollow(_camera.transform, _maxCamPoint, _timer);
             
             _isLevelChoosed = true;
@@ -195,14 +194,14 @@ namespace GameUI
         {
             _timer.StopAllTimers();
             StartWalk(_crocodileWalkAnimation, button);
-            _phaseToLoad = GameScene.CROCODILE_SCENE;
+            _sceneToLoad = GameScene.CROCODILE_SCENE;
         }
 
         private void OnLionButtonClickEventHandler(GameObject button)
         {
             _timer.StopAllTimers();
             StartWalk(_lionWalkAnimation, button);
-            _phaseToLoad = GameScene.LION_SCENE;
+            _sceneToLoad = GameScene.LION_SCENE;
             
         }
 
@@ -210,14 +209,14 @@ namespace GameUI
         {
             _timer.StopAllTimers();
             StartWalk(_gippoWalkAnimation, button);
-            _phaseToLoad = GameScene.HIPPO_SCENE;
+            _sceneToLoad = GameScene.HIPPO_SCENE;
         }
 
         private void OnGorillaButtonClickEventHandler(GameObject button)
         {
             _timer.StopAllTimers();
             StartWalk(_gorillaWalkAnimation, button);
-            _phaseToLoad = GameScene.GORILLA_SCENE;
+            _sceneToLoad = GameScene.GORILLA_SCENE;
         }
         #endregion
         
@@ -257,7 +256,7 @@ namespace GameUI
         {
             DisableCoroutine();
             _timer.StopAllTimers();
-            _scene.StartLoadingNewScene(_phaseToLoad);
+            _scene.StartLoadingNewScene(_sceneToLoad);
         }
         
         private void OpenDoor(object[] obj)

@@ -99,18 +99,18 @@ namespace GameUI
         protected void ScaleInChair(object obj)
         {
             float scale = 2f;
-            float _chairSpeed = 4.43f;
+            float chairSpeed = 4.43f;
             if (GameSceneManager.me_currentGameScene == GameScene.LION_SCENE)
             {
                 scale = 1.8f;
                 _chairGamePosition = new Vector3(0.12f, -3.5f, 1f);
-                _chairSpeed = 5.08f;
+                chairSpeed = 5.08f;
             }
             _chair.transform.localScale = Vector3.MoveTowards(_chair.transform.localScale, Vector3.one * scale,
                 Time.deltaTime * 2f);
 
             _chair.transform.localPosition = Vector3.MoveTowards(_chair.transform.localPosition, _chairGamePosition,
-                Time.deltaTime * _chairSpeed);
+                Time.deltaTime * chairSpeed);
 
             _workTable.localPosition = Vector3.Lerp(_workTable.localPosition, _workTableGamePosition,
                 Time.deltaTime * 2f);
